@@ -6,8 +6,8 @@ namespace DicView
     class ManejoStrings
     {
         /// <summary>
-        /// Only backslashes split the path: "C:\img\a.dcm" gives "a.dcm", a path ending in "\"
-        /// gives "", and null comes back as null.
+        /// Backslashes and slashes both split the path: "C:\img\a.dcm" and "/img/a.dcm" give
+        /// "a.dcm", a path ending in a separator gives "", and null comes back as null.
         /// </summary>
         public String ObtenerNombreArchivoDeUnFullPath(String dir_path)
         {
@@ -17,7 +17,7 @@ namespace DicView
             {
                 while (true)
                 {
-                    int index = tmp_dir_path.IndexOf(@"\");
+                    int index = tmp_dir_path.IndexOfAny(new char[] { '\\', '/' });
                     if (index >= 0)
                     {
                         tmp_dir_path = tmp_dir_path.Substring(index + 1, tmp_dir_path.Length - (index + 1));

@@ -704,7 +704,7 @@ namespace DicView
 
 
             // Lo mismo pero con DICOMDIR
-            if (File.Exists(dir + "\\DICOMDIR"))
+            if (File.Exists(dir + Path.DirectorySeparatorChar + "DICOMDIR"))
             {
                 // In a DICOMDIR folder files with any extension are blanked out and only
                 // extensionless files are tried, skipping the DICOMDIR file itself.
@@ -727,16 +727,16 @@ namespace DicView
                             Viewer.Images.Clear();
                             // Each probe clears the viewer's image list, so after scanning the
                             // viewer holds the last readable file, not the one on screen.
-                            Viewer.Images.ReadFile(dir + "\\" + archivos[x]);
+                            Viewer.Images.ReadFile(dir + Path.DirectorySeparatorChar + archivos[x]);
 
                             if (Viewer.CurrentImage.FrameCount > 1)
                             {
 
-                                dir_video_aux.Add(dir + "\\" + archivos[x]);
+                                dir_video_aux.Add(dir + Path.DirectorySeparatorChar + archivos[x]);
                             }
                             else
                             {
-                                dir_imagen_aux.Add(dir + "\\" + archivos[x]);
+                                dir_imagen_aux.Add(dir + Path.DirectorySeparatorChar + archivos[x]);
                             }
 
                         }

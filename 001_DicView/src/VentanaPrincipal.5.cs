@@ -17,7 +17,7 @@ namespace DicView
         private void buttonInfoDicom_Click_1(object sender, EventArgs e)
         {
             // Solo es aplicable a modo visor y cine, por tanto.
-            if (this.modo_trabajo == ModosDelVisor.VISOR || this.modo_trabajo == ModosDelVisor.VIDEO_DCM)
+            if (this.modo_trabajo == ModosDelVisor.IMAGEN_DCM || this.modo_trabajo == ModosDelVisor.VIDEO_DCM)
             {
                 // Se inicia la cuadro de dialogo con la información básica.
                 InformacionBasicaDicom info_dicom = new InformacionBasicaDicom();

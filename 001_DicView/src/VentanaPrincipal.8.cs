@@ -417,14 +417,5 @@ namespace DicView
             AcercaDe da = new AcercaDe("10.51");
             da.ShowDialog();
         }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
     }
 }

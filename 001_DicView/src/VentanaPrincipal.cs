@@ -75,7 +75,6 @@ namespace DicView
         byte flag_overlay_mediciones;
         byte flag_overlay_mediciones_anteriores;
 
-        private System.ComponentModel.IContainer components;
         private System.Windows.Forms.Button buttonAbrir;
         private System.Windows.Forms.PictureBox pictureBoxPrevia2;
         private System.Windows.Forms.PictureBox pictureBoxPrevia1;
@@ -372,7 +371,7 @@ namespace DicView
 
 
                 // The last argument is 1 only while playback is paused and 0 during playback.
-                if (estado_reproduccion_video == EstadoReproduccionVideo.PAUSADO)
+                if (estado_reproduccion_video == EstadoReproduccionVideo.STOP)
                     procesar_imagen_cpp.MostrarITXImagenDicom(pixeles0_Cast, this.Viewer.CurrentImage.SizeX, this.Viewer.CurrentImage.SizeY, corrimiento, desplazamiento_img, 1);
                 else
                     procesar_imagen_cpp.MostrarITXImagenDicom(pixeles0_Cast, this.Viewer.CurrentImage.SizeX, this.Viewer.CurrentImage.SizeY, corrimiento, desplazamiento_img, 0);
@@ -405,7 +404,7 @@ namespace DicView
                 case (ModosDelVisor.AVI):
                     {
                         sbyte* dir_avi = HerramientasCSharpACpp.ConvertirStringASbytePtr(dir_video_avi);
-                        if (estado_reproduccion_video == EstadoReproduccionVideo.PAUSADO)
+                        if (estado_reproduccion_video == EstadoReproduccionVideo.STOP)
                             procesar_imagen_cpp.MostrarITXFrameAvi(dir_avi, (double)num_frame, 1);
                         else
                             procesar_imagen_cpp.MostrarITXFrameAvi(dir_avi, (double)num_frame, 0); //no flag de inicial
