@@ -1909,6 +1909,41 @@ namespace DicomObjects
         }
         
         /// <summary>
+        /// The shared teardown: under the same lock as add and remove, every helper still in the
+        /// list is unadvised and the connection point is released, leaving both fields null.
+        /// Errors are swallowed, since the source may already be gone when this runs.
+        /// </summary>
+        ~IDicomViewerEvents_EventProvider()
+        {
+            int i;
+            int cnt;
+            IDicomViewerEvents_SinkHelper tempSinkHelper;
+            Monitor.Enter(this);
+            try
+            {
+                if ((this.m_ConnectionPoint != null))
+                {
+                    cnt = this.m_aEventSinkHelpers.Count;
+                    for (i = 0; (i < cnt); i = (i + 1))
+                    {
+                        tempSinkHelper = ((IDicomViewerEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
+                        this.m_ConnectionPoint.Unadvise(tempSinkHelper.m_dwCookie);
+                    }
+                    Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                    this.m_ConnectionPoint = null;
+                    this.m_aEventSinkHelpers = null;
+                }
+            }
+            catch (System.Exception )
+            {
+            }
+            finally
+            {
+                Monitor.Exit(this);
+            }
+        }
+        
+        /// <summary>
         /// Dispose runs the same Finalize method that garbage collection would run, so explicit
         /// disposal and finalization share one teardown.
         /// </summary>
