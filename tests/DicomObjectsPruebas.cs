@@ -12,11 +12,8 @@ namespace DicView.Pruebas
     // El reemplazo de DicomObjects sobre GDCM, con archivos DICOM armados byte a byte en una carpeta
     // temporal.
     [TestFixture]
-    public class DicomObjectsPruebas
+    public class DicomObjectsPruebas : ArchivosDePrueba
     {
-        private string carpeta;
-        // Los elementos que arman los ayudantes van en VR implícita cuando está puesto.
-        private bool vr_implicita;
 
         [SetUp]
         public void CrearCarpeta()
@@ -177,77 +174,6 @@ namespace DicView.Pruebas
             Assert.That(imagenes[0].Attributes[0x0028, 0x0004].Value, Is.EqualTo("MONOCHROME2"));
             Assert.That(imagenes[0].Attributes[0x0028, 0x0002].Value, Is.EqualTo(1));
             Assert.That(((byte[])imagenes[0].ArrayExport("bmp", 0)).Skip(1078), Is.EqualTo(new byte[] { 0, 90, 0, 0 }));
-        }
-
-        private string EscribirImagen(string nombre, int ancho, int alto, int muestras, int bits, string fotometrica, byte[] pixeles, params byte[][] otros)
-        {
-            byte[][] elementos =
-            {
-                US(0x0028, 0x0002, (ushort)muestras),
-                Texto(0x0028, 0x0004, "CS", fotometrica),
-                US(0x0028, 0x0010, (ushort)alto),
-                US(0x0028, 0x0011, (ushort)ancho),
-                US(0x0028, 0x0100, (ushort)bits),
-                US(0x0028, 0x0101, (ushort)(bits == 16 ? 12 : 8)),
-                US(0x0028, 0x0102, (ushort)(bits == 16 ? 11 : 7)),
-                US(0x0028, 0x0103, 0),
-            };
-            // Los elementos van en orden de etiqueta, con los píxeles al final.
-            return EscribirDicom(nombre, elementos.Concat(otros).OrderBy(e => BitConverter.ToUInt16(e, 0)).ThenBy(e => BitConverter.ToUInt16(e, 2))
-                .Concat(new[] { Elemento(0x7FE0, 0x0010, bits == 16 ? "OW" : "OB", pixeles) }).ToArray());
-        }
-
-        // Preámbulo, "DICM", cabecera 0002 en VR explícita y los elementos, en el orden dado.
-        private string EscribirDicom(string nombre, params byte[][] elementos)
-        {
-            byte[] cabecera = Texto(0x0002, 0x0010, "UI", vr_implicita ? "1.2.840.10008.1.2" : "1.2.840.10008.1.2.1");
-            string ruta = Path.Combine(carpeta, nombre);
-            File.WriteAllBytes(ruta, new byte[128].Concat(Encoding.ASCII.GetBytes("DICM")).Concat(cabecera).Concat(elementos.SelectMany(e => e)).ToArray());
-            return ruta;
-        }
-
-        private byte[] Texto(ushort grupo, ushort numero, string vr, string texto)
-        {
-            return Elemento(grupo, numero, vr, Encoding.ASCII.GetBytes(texto.Length % 2 == 1 ? texto + (vr == "UI" ? "\0" : " ") : texto));
-        }
-
-        private byte[] US(ushort grupo, ushort numero, params ushort[] valores)
-        {
-            return Elemento(grupo, numero, "US", valores.SelectMany(BitConverter.GetBytes).ToArray());
-        }
-
-        // Etiqueta, VR (salvo en VR implícita, que no alcanza al grupo 0002), largo de 2 o de 4 bytes
-        // según la VR, y el valor.
-        private byte[] Elemento(ushort grupo, ushort numero, string vr, byte[] valor)
-        {
-            MemoryStream salida = new MemoryStream();
-            BinaryWriter escritor = new BinaryWriter(salida);
-            escritor.Write(grupo);
-            escritor.Write(numero);
-            if (vr_implicita && grupo != 2)
-            {
-                escritor.Write(valor.Length);
-            }
-            else if ("OB OW SQ UN".Contains(vr))
-            {
-                escritor.Write(Encoding.ASCII.GetBytes(vr));
-                escritor.Write((ushort)0);
-                escritor.Write(valor.Length);
-            }
-            else
-            {
-                escritor.Write(Encoding.ASCII.GetBytes(vr));
-                escritor.Write((ushort)valor.Length);
-            }
-            escritor.Write(valor);
-            return salida.ToArray();
-        }
-
-        // Un ítem de secuencia de largo definido con los elementos dados.
-        private static byte[] Item(params byte[][] elementos)
-        {
-            byte[] contenido = elementos.SelectMany(e => e).ToArray();
-            return BitConverter.GetBytes((ushort)0xFFFE).Concat(BitConverter.GetBytes((ushort)0xE000)).Concat(BitConverter.GetBytes(contenido.Length)).Concat(contenido).ToArray();
         }
     }
 }

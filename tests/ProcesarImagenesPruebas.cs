@@ -17,13 +17,12 @@ namespace DicView.Pruebas
     /// sobre archivos que las pruebas escriben en una carpeta temporal.
     /// </summary>
     [TestFixture]
-    public unsafe class ProcesarImagenesPruebas
+    public unsafe class ProcesarImagenesPruebas : ArchivosDePrueba
     {
         private delegate int Lectura(byte* destino);
 
         private const int ancho_panel = 40, alto_panel = 30;
         private static readonly int mjpg = BitConverter.ToInt32(Encoding.ASCII.GetBytes("MJPG"), 0);
-        private string carpeta;
         private Form formulario;
         private Panel panel;
         private ProcesarImagenes procesar;
@@ -102,47 +101,6 @@ namespace DicView.Pruebas
             resultado = lectura((byte*)datos.Scan0);
             imagen.UnlockBits(datos);
             return imagen;
-        }
-
-        // Un AVI mínimo: hdrl (avih a 25 fps y strl con strh y strf) y movi con un bloque por frame
-        private static void EscribirAvi(string ruta, int ancho, int alto, short bits, int compresion, byte[] paleta, params byte[][] frames)
-        {
-            using (var w = new BinaryWriter(File.Create(ruta)))
-            {
-                void Id(string id) => w.Write(Encoding.ASCII.GetBytes(id));
-                void Bloque(string id, string tipo, Action cuerpo)
-                {
-                    Id(id);
-                    long inicio = w.BaseStream.Position;
-                    w.Write(0);
-                    if (tipo != null) Id(tipo);
-                    cuerpo();
-                    long fin = w.BaseStream.Position;
-                    w.BaseStream.Position = inicio;
-                    w.Write((int)(fin - inicio - 4));
-                    w.BaseStream.Position = fin;
-                    if ((fin & 1) != 0) w.Write((byte)0);
-                }
-                Bloque("RIFF", "AVI ", () =>
-                {
-                    Bloque("LIST", "hdrl", () =>
-                    {
-                        Bloque("avih", null, () => { w.Write(40000); w.Write(new byte[12]); w.Write(frames.Length); w.Write(new byte[12]); w.Write(ancho); w.Write(alto); w.Write(new byte[16]); });
-                        Bloque("LIST", "strl", () =>
-                        {
-                            Bloque("strh", null, () => { Id("vids"); w.Write(compresion); w.Write(new byte[48]); });
-                            Bloque("strf", null, () => { w.Write(40); w.Write(ancho); w.Write(alto); w.Write((short)1); w.Write(bits); w.Write(compresion); w.Write(new byte[20]); w.Write(paleta); });
-                        });
-                    });
-                    Bloque("LIST", "movi", () =>
-                    {
-                        foreach (var frame in frames)
-                        {
-                            Bloque(compresion == 0 ? "00db" : "00dc", null, () => w.Write(frame));
-                        }
-                    });
-                });
-            }
         }
 
         private static byte[] Jpeg(Color color)

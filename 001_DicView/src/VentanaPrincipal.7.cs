@@ -335,15 +335,23 @@ namespace DicView
 
 		    p.Document = pd;
 
-		    // The preview's own print button is replaced at index 0 of its toolbar by one with the
-		    // same icon, so that clicking it opens buttonImprimirPrevia's printer dialog instead
-		    // of printing at once.
-		    ToolStripButton ts = new ToolStripButton();
-		    ts.ImageIndex = ((ToolStripButton)((ToolStrip)p.Controls[1]).Items[0]).ImageIndex;
-		    ((ToolStrip)p.Controls[1]).Items.Remove((ToolStripButton)((ToolStrip)p.Controls[1]).Items[0]);
-		    ts.Visible = true;
-		    ((ToolStrip)p.Controls[1]).Items.Insert(0, ts);
-		    ((ToolStripButton)((ToolStrip)p.Controls[1]).Items[0]).Click += new System.EventHandler(buttonImprimirPrevia);
+		    // Where the preview has a ToolStrip (not under Mono), its own print button is replaced
+		    // at index 0 by one with the same icon, so that clicking it opens
+		    // buttonImprimirPrevia's printer dialog instead of printing at once.
+		    ToolStrip barra = null;
+		    foreach (Control control in p.Controls)
+		    {
+		        if (control is ToolStrip) barra = (ToolStrip)control;
+		    }
+		    if (barra != null)
+		    {
+		        ToolStripButton ts = new ToolStripButton();
+		        ts.ImageIndex = ((ToolStripButton)barra.Items[0]).ImageIndex;
+		        barra.Items.Remove((ToolStripButton)barra.Items[0]);
+		        ts.Visible = true;
+		        barra.Items.Insert(0, ts);
+		        ((ToolStripButton)barra.Items[0]).Click += new System.EventHandler(buttonImprimirPrevia);
+		    }
 
 		    Screen pantalla = Screen.PrimaryScreen;
 		    double ancho = pantalla.Bounds.Width;

@@ -30,6 +30,9 @@ namespace ProcesamientoImagenes
         private string[] datos_basicos = new string[9], datos_resonador = new string[5];
         private string dato_l, dato_w, dato_frame, dato_zoom, dato_filtro;
         private LectorAvi avi_abierto;
+        // Lo último que se dibujó, para repintarlo cuando el panel se redibuja (por ejemplo, al
+        // mostrarse la ventana o al cerrarse un diálogo encima).
+        private Bitmap ultimo_lienzo;
 
         public ProcesarImagenes()
         {
@@ -49,6 +52,18 @@ namespace ProcesamientoImagenes
         public void SetHandleVentana(int* handle)
         {
             panel = Control.FromHandle((IntPtr)handle);
+            panel.Paint += RepintarPanel;
+        }
+
+        private void RepintarPanel(object sender, PaintEventArgs e)
+        {
+            lock (cerrojo)
+            {
+                if (ultimo_lienzo != null)
+                {
+                    e.Graphics.DrawImageUnscaled(ultimo_lienzo, 0, 0);
+                }
+            }
         }
 
         public void SetWidthVentana(int ancho)
@@ -242,6 +257,11 @@ namespace ProcesamientoImagenes
                 {
                     g.FillRectangle(Brushes.Black, 0, 0, ancho, alto);
                 }
+                if (ultimo_lienzo != null)
+                {
+                    ultimo_lienzo.Dispose();
+                    ultimo_lienzo = null;
+                }
             }
         }
 
@@ -267,18 +287,21 @@ namespace ProcesamientoImagenes
                 {
                     Filtrar(cuadro, factor_filtro);
                 }
-                using (var lienzo = new Bitmap(width_ventana, height_ventana, PixelFormat.Format24bppRgb))
+                var lienzo = new Bitmap(width_ventana, height_ventana, PixelFormat.Format24bppRgb);
+                Escalar(cuadro, lienzo);
+                if (flag_overlay != 0)
                 {
-                    Escalar(cuadro, lienzo);
-                    if (flag_overlay != 0)
-                    {
-                        EscribirTextos(lienzo);
-                    }
-                    using (var g = panel.CreateGraphics())
-                    {
-                        g.DrawImageUnscaled(lienzo, 0, 0);
-                    }
+                    EscribirTextos(lienzo);
                 }
+                using (var g = panel.CreateGraphics())
+                {
+                    g.DrawImageUnscaled(lienzo, 0, 0);
+                }
+                if (ultimo_lienzo != null)
+                {
+                    ultimo_lienzo.Dispose();
+                }
+                ultimo_lienzo = lienzo;
             }
         }
 
