@@ -53,6 +53,9 @@ namespace DicView
             num_pagina = 0;
             num_elemento_seleccionado = -1;
             BorrarVistasPrevias();
+            // Items.Clear deja la lista sin selección sin avisar; quitar de a uno el elemento
+            // elegido avisa el cambio con la lista ya sin ese texto.
+            comboBoxModoTrabajo.Items.Clear();
             ActualizarComboBoxModoDelVisor();
         }
 
