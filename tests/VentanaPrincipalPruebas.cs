@@ -85,6 +85,10 @@ namespace DicView.Pruebas
             }
             Evento(Previa(Array.IndexOf(imagenes, "IM0001") + 1), "OnClick", EventArgs.Empty);
             Assert.That(GrisCentral(), Is.EqualTo(200));
+            ElegirModo("RAW-PF05");
+            Assert.That(GrisCentral(), Is.EqualTo(70));
+            ElegirModo("JPEG");
+            Assert.That(GrisCentral(), Is.EqualTo(128).Within(3));
         }
 
         [Test]
