@@ -136,13 +136,13 @@ namespace DicView.Pruebas
         }
 
         // Responde el primer diálogo de tipo T que se abra (un modal lo abre el programa, y la
-        // prueba contesta como lo haría el usuario).
-        protected void Responder<T>(Action<T> respuesta) where T : Form
+        // prueba contesta como lo haría el usuario); cual elige entre los de ese tipo.
+        protected void Responder<T>(Action<T> respuesta, Func<T, bool> cual = null) where T : Form
         {
             System.Windows.Forms.Timer temporizador = new System.Windows.Forms.Timer { Interval = 50 };
             temporizador.Tick += (s, e) =>
             {
-                T dialogo = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                T dialogo = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (cual == null || cual(f)));
                 if (dialogo != null)
                 {
                     temporizador.Stop();
@@ -154,15 +154,16 @@ namespace DicView.Pruebas
         }
 
         // Imagen DICOM gris de 8 bits (o un video con frames) con los datos del estudio que lee el visor.
-        protected string EscribirDicomEstudio(string nombre, int ancho, int alto, int frames, byte[] pixeles)
+        // otros: elementos que se agregan a los del estudio.
+        protected string EscribirDicomEstudio(string nombre, int ancho, int alto, int frames, byte[] pixeles, params byte[][] otros)
         {
-            return EscribirImagen(nombre, ancho, alto, 1, 8, "MONOCHROME2", pixeles,
+            return EscribirImagen(nombre, ancho, alto, 1, 8, "MONOCHROME2", pixeles, new[] {
                 Texto(0x0008, 0x0020, "DA", "20240315"), Texto(0x0008, 0x0030, "TM", "101530"), Texto(0x0008, 0x0060, "CS", "OT"),
                 Texto(0x0008, 0x0070, "LO", "Fabricante"), Texto(0x0008, 0x0080, "LO", "Hospital Central"), Texto(0x0008, 0x0090, "PN", "DR^LOPEZ"),
                 Texto(0x0008, 0x1030, "LO", "Estudio de prueba"), Texto(0x0008, 0x1090, "LO", "Modelo X"),
                 Texto(0x0010, 0x0010, "PN", "PEREZ^JUAN"), Texto(0x0010, 0x0020, "LO", "ID123"), Texto(0x0010, 0x0030, "DA", "19800101"),
                 Texto(0x0010, 0x0040, "CS", "M"), Texto(0x0018, 0x1063, "DS", "40"), Texto(0x0020, 0x0010, "SH", "77"),
-                Texto(0x0020, 0x0011, "IS", "3"), Texto(0x0028, 0x0008, "IS", frames.ToString()));
+                Texto(0x0020, 0x0011, "IS", "3"), Texto(0x0028, 0x0008, "IS", frames.ToString()) }.Concat(otros).ToArray());
         }
 
         // Píxeles de un frame cuyo gris es el valor dado.

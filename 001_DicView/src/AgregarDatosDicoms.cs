@@ -47,13 +47,13 @@ namespace DicView
         private void buttonAceptar_Click(object sender, EventArgs e)
         {
             this.flag_operacion_cancelada = false;
-            this.Hide();
+            this.Close();
         }
 
         private void buttonCancelar_Click(object sender, EventArgs e)
         {
             this.flag_operacion_cancelada = true;
-            this.Hide();
+            this.Close();
         }
 
         public bool GetOperacionCancelada()

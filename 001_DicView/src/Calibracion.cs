@@ -50,12 +50,12 @@ namespace DicView
                 return;
             }
             this.constante_calibracion = milimetros / this.distancia_pixeles;
-            this.Hide();
+            this.Close();
         }
 
         private void buttonCancelar_Click(object sender, EventArgs e)
         {
-            this.Hide();
+            this.Close();
         }
 
         protected override void Dispose(bool disposing)

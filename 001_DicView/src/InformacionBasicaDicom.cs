@@ -46,23 +46,24 @@ namespace DicView
         }
 
         /// <summary>
-        /// Despite its name, this handles the "Más información" button. It sets the flag and hides
+        /// Despite its name, this handles the "Más información" button. It sets the flag and closes
         /// the form. The flag is never cleared, so GetInfoAvanzada keeps returning true for this
         /// instance afterwards.
         /// </summary>
         private void buttonCancelar_Click(object sender, EventArgs e)
         {
             this.flag_ver_info_avanzada = true;
-            this.Hide();
+            this.Close();
         }
 
         /// <summary>
-        /// Hide rather than Close keeps the instance undisposed, so the caller can still read
-        /// GetInfoAvanzada and show the form again.
+        /// Closing a form shown with ShowDialog does not dispose it, so the caller can still read
+        /// GetInfoAvanzada. Hide would end the dialog too, but under Mono it leaves the main window
+        /// disabled.
         /// </summary>
         private void buttonAceptar_Click(object sender, EventArgs e)
         {
-            this.Hide();
+            this.Close();
         }
 
         /// <summary>

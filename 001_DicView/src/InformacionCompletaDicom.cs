@@ -24,7 +24,7 @@ namespace DicView
 
         private void buttonAceptar_Click(object sender, EventArgs e)
         {
-            this.Hide();
+            this.Close();
         }
 
         protected override void Dispose(bool disposing)

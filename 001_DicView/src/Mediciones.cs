@@ -39,24 +39,24 @@ namespace DicView
         private void buttonCalibrar_Click(object sender, EventArgs e)
         {
             this.tipo_medicion = 0;
-            this.Hide();
+            this.Close();
         }
 
         private void buttonMedir_Click(object sender, EventArgs e)
         {
             this.tipo_medicion = 1;
-            this.Hide();
+            this.Close();
         }
 
         private void buttonDeshacer_Click(object sender, EventArgs e)
         {
             this.tipo_medicion = 2;
-            this.Hide();
+            this.Close();
         }
 
         private void buttonCancelar_Click(object sender, EventArgs e)
         {
-            this.Hide();
+            this.Close();
         }
 
         protected override void Dispose(bool disposing)

@@ -435,6 +435,7 @@ namespace DicView
                             LUT = ventana_gamma.GetLUT();
                             LUT_CPP = HerramientasCSharpACpp.CopiarByteArrayBytePtr(LUT);
                             procesar_imagen_cpp.SetLUT(LUT_CPP);
+                            ModificarValorRealceContrasteOverlay();
                             Bitmap ima = GetBitmapDeImagenPantalla();
                             if (ima != null){
                                 ventana_gamma.GenerarGamma(ima);

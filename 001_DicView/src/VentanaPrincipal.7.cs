@@ -342,6 +342,9 @@ namespace DicView
 		    foreach (Control control in p.Controls)
 		    {
 		        if (control is ToolStrip) barra = (ToolStrip)control;
+		        // En Mono la barra es un ToolBar cuyo botón de imprimir (el primero) no imprime:
+		        // se le da el mismo diálogo de impresora.
+		        else if (control is ToolBar) ((ToolBar)control).ButtonClick += (s, ev) => { if (ev.Button == ((ToolBar)s).Buttons[0]) buttonImprimirPrevia(s, ev); };
 		    }
 		    if (barra != null)
 		    {

@@ -327,8 +327,8 @@ namespace DicView
             procesar_imagen_cpp.SetFactorFiltro(0);
             ModificarValorFactorFiltroOverlay();
             ModificarValorRealceContrasteOverlay();
-            MostrarImagenConRelacionOriginal(true, num_frame_actual);
             procesar_imagen_cpp.MostrarImagenITXNegra(panelPrincipal.Width, panelPrincipal.Height, width_actual, height_actual);
+            MostrarImagenConRelacionOriginal(true, num_frame_actual);
         }
 
         /// <summary>
