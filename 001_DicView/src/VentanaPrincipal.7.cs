@@ -335,16 +335,21 @@ namespace DicView
 
 		    p.Document = pd;
 
-		    // Where the preview has a ToolStrip (not under Mono), its own print button is replaced
-		    // at index 0 by one with the same icon, so that clicking it opens
-		    // buttonImprimirPrevia's printer dialog instead of printing at once.
+		    // Where the preview has a ToolStrip, its own print button is replaced at index 0 by
+		    // one with the same icon, so that clicking it opens buttonImprimirPrevia's printer
+		    // dialog instead of printing at once. Mono's preview has a ToolBar instead, whose
+		    // first (print) button is given the same dialog.
 		    ToolStrip barra = null;
 		    foreach (Control control in p.Controls)
 		    {
 		        if (control is ToolStrip) barra = (ToolStrip)control;
-		        // En Mono la barra es un ToolBar cuyo botón de imprimir (el primero) no imprime:
-		        // se le da el mismo diálogo de impresora.
-		        else if (control is ToolBar) ((ToolBar)control).ButtonClick += (s, ev) => { if (ev.Button == ((ToolBar)s).Buttons[0]) buttonImprimirPrevia(s, ev); };
+		        else if (control is ToolBar)
+		        {
+		            ((ToolBar)control).ButtonClick += (s, ev) =>
+		            {
+		                if (ev.Button == ((ToolBar)s).Buttons[0]) buttonImprimirPrevia(s, ev);
+		            };
+		        }
 		    }
 		    if (barra != null)
 		    {
