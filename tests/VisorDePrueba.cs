@@ -162,7 +162,7 @@ namespace DicView.Pruebas
                 Texto(0x0008, 0x0070, "LO", "Fabricante"), Texto(0x0008, 0x0080, "LO", "Hospital Central"), Texto(0x0008, 0x0090, "PN", "DR^LOPEZ"),
                 Texto(0x0008, 0x1030, "LO", "Estudio de prueba"), Texto(0x0008, 0x1090, "LO", "Modelo X"),
                 Texto(0x0010, 0x0010, "PN", "PEREZ^JUAN"), Texto(0x0010, 0x0020, "LO", "ID123"), Texto(0x0010, 0x0030, "DA", "19800101"),
-                Texto(0x0010, 0x0040, "CS", "M"), Texto(0x0018, 0x1063, "DS", "40"), Texto(0x0020, 0x0010, "SH", "77"),
+                Texto(0x0010, 0x0040, "CS", "M"), Texto(0x0018, 0x1063, "DS", "33.3"), Texto(0x0020, 0x0010, "SH", "77"),
                 Texto(0x0020, 0x0011, "IS", "3"), Texto(0x0028, 0x0008, "IS", frames.ToString()) }.Concat(otros).ToArray());
         }
 

@@ -701,8 +701,9 @@ namespace DicView
                 Viewer.Images.Clear();
                 Viewer.Images.ReadFile(dir_dcm);
                 num_frame_video = Viewer.CurrentImage.FrameCount;
-                // DICOM (0018,1063) is Frame Time, in ms per frame.
-                tiempo_por_frame = System.Convert.ToInt32(Viewer.CurrentImage.Attributes[0x0018, 0x1063].Value);
+                // DICOM (0018,1063) is Frame Time, in ms per frame, a decimal string such as
+                // "33.3"; whole milliseconds are kept.
+                tiempo_por_frame = (int)System.Convert.ToDouble(Viewer.CurrentImage.Attributes[0x0018, 0x1063].Value, System.Globalization.CultureInfo.InvariantCulture);
                 width_actual = Viewer.CurrentImage.SizeX;
                 height_actual = Viewer.CurrentImage.SizeY;
                 // (0028,0100) is Bits Allocated. Dividing by 8 gives the bytes per sample, for
