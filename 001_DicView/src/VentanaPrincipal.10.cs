@@ -139,15 +139,15 @@ namespace DicView
                             frame = (frame > 0) ? frame - 1 : Math.Max(num_frame_video - 1, 0);
                             break;
                     }
-                    // Los pasos y el frame puntual se muestran una sola vez y dejan el video detenido.
-                    if (!EsReproduccionContinua(estado) && estado != EstadoReproduccionVideo.STOP && estado != EstadoReproduccionVideo.EXIT)
-                    {
-                        estado_reproduccion_video = EstadoReproduccionVideo.STOP;
-                        num_frame_stop = frame;
-                    }
                     if (estado != EstadoReproduccionVideo.STOP && estado != EstadoReproduccionVideo.EXIT)
                     {
                         num_frame_actual = frame;
+                        // Los pasos y el frame puntual se muestran una sola vez y dejan el video detenido.
+                        if (!EsReproduccionContinua(estado))
+                        {
+                            estado_reproduccion_video = EstadoReproduccionVideo.STOP;
+                            num_frame_stop = frame;
+                        }
                     }
                 }
                 if (estado == EstadoReproduccionVideo.EXIT)
