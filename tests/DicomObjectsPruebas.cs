@@ -75,7 +75,7 @@ namespace DicView.Pruebas
         }
 
         // 16 bits guardados en 12: ventana del archivo o, sin ella, mínimo y máximo; MONOCHROME1 se
-        // invierte. El BMP lleva paleta de grises y filas de abajo arriba completadas a 4 bytes; el
+        // invierte. El BMP lleva paleta de grises y filas de abajo arriba sin relleno; el
         // color YBR se pasa a RGB.
         [Test]
         public void ArrayExportLlevaA8BitsConVentanaOMinimoYMaximo()
@@ -90,12 +90,12 @@ namespace DicView.Pruebas
             byte[] bmp = (byte[])imagenes[0].ArrayExport("bmp", 0);
             Assert.That(Encoding.ASCII.GetString(bmp, 0, 2), Is.EqualTo("BM"));
             Assert.That(new[] { BitConverter.ToInt32(bmp, 2), BitConverter.ToInt32(bmp, 10), BitConverter.ToInt32(bmp, 18), BitConverter.ToInt32(bmp, 22), BitConverter.ToInt16(bmp, 28) },
-                Is.EqualTo(new[] { 1086, 1078, 3, 2, 8 }));
+                Is.EqualTo(new[] { 1084, 1078, 3, 2, 8 }));
             Assert.That(bmp.Skip(54 + 4 * 200).Take(3), Is.EqualTo(new byte[] { 200, 200, 200 }));
-            Assert.That(bmp.Skip(1078), Is.EqualTo(new byte[] { 255, 63, 191, 0, 0, 127, 255, 0 }));
-            Assert.That(((byte[])imagenes[1].ArrayExport("bmp", 0)).Skip(1078), Is.EqualTo(new byte[] { 0, 213, 128, 0, 255, 170, 85, 0 }));
+            Assert.That(bmp.Skip(1078), Is.EqualTo(new byte[] { 255, 63, 191, 0, 127, 255 }));
+            Assert.That(((byte[])imagenes[1].ArrayExport("bmp", 0)).Skip(1078), Is.EqualTo(new byte[] { 0, 213, 128, 255, 170, 85 }));
             // Tres muestras YBR (JPEG) salen como BGR de 24 bits: este píxel es rojo.
-            Assert.That(((byte[])imagenes[2].ArrayExport("bmp", 0)).Skip(54), Is.EqualTo(new byte[] { 0, 0, 254, 0 }));
+            Assert.That(((byte[])imagenes[2].ArrayExport("bmp", 0)).Skip(54), Is.EqualTo(new byte[] { 0, 0, 254 }));
         }
 
         // Archivo en VR implícita: las VR salen del diccionario.
@@ -149,7 +149,7 @@ namespace DicView.Pruebas
             Assert.That(new object[] { leida.Name, leida.PatientID, leida.SizeX, leida.SizeY }, Is.EqualTo(new object[] { "PEREZ^ANA", "ID7", 2, 2 }));
             // BGR de 24 bits, fila de abajo primero: azul y blanco, luego rojo y verde.
             Assert.That(((byte[])leida.ArrayExport("bmp", 0)).Skip(54),
-                Is.EqualTo(new byte[] { 255, 0, 0, 255, 255, 255, 0, 0, 0, 0, 255, 0, 255, 0, 0, 0 }));
+                Is.EqualTo(new byte[] { 255, 0, 0, 255, 255, 255, 0, 0, 255, 0, 255, 0 }));
         }
 
         // Un BMP gris da una muestra MONOCHROME2, y se escribe también sin UIDs agregados (el visor
@@ -173,7 +173,7 @@ namespace DicView.Pruebas
             imagenes.ReadFile(ruta);
             Assert.That(imagenes[0].Attributes[0x0028, 0x0004].Value, Is.EqualTo("MONOCHROME2"));
             Assert.That(imagenes[0].Attributes[0x0028, 0x0002].Value, Is.EqualTo(1));
-            Assert.That(((byte[])imagenes[0].ArrayExport("bmp", 0)).Skip(1078), Is.EqualTo(new byte[] { 0, 90, 0, 0 }));
+            Assert.That(((byte[])imagenes[0].ArrayExport("bmp", 0)).Skip(1078), Is.EqualTo(new byte[] { 0, 90, 0 }));
         }
     }
 }

@@ -117,6 +117,41 @@ namespace DicView.Pruebas
             }
         }
 
+        // Una imagen RGB pasa por el realce de contraste, que arma su histograma, y se guarda en BMP
+        // con los colores del archivo.
+        [Test]
+        public void UnaImagenRgbPasaAlContrasteYSeGuardaConSusColores()
+        {
+            Color[] colores = { Color.FromArgb(200, 100, 50), Color.FromArgb(20, 180, 240) };
+            EscribirImagen("color.dcm", 8, 8, 3, 8, "RGB", MitadesRgb(8, 8, colores[0], colores[1]), US(0x0028, 0x0006, 0));
+            AbrirVisor();
+            Marcar("checkBoxRealceContraste");
+            Marcar("checkBoxRealceContraste");
+            Assert.That(new[] { ColorEn(4, 1), ColorEn(4, 6) }, Is.EqualTo(colores));
+            Guardar("color.bmp", 2, null);
+            using (Bitmap guardada = new Bitmap(Path.Combine(carpeta, "color.bmp")))
+            {
+                Assert.That(new[] { guardada.GetPixel(4, 1), guardada.GetPixel(4, 6) }, Is.EqualTo(colores));
+            }
+        }
+
+        // Un video RGB abierto al iniciar muestra cada frame en color, y la sustracción resta canal a
+        // canal: (200, 100, 50) − (120, 100, 10) da (80, 0, 40) · 1.8.
+        [Test]
+        public void UnVideoRgbMuestraSusFramesYRestaLaMascaraPorCanal()
+        {
+            Color[] colores = { Color.FromArgb(200, 100, 50), Color.FromArgb(0, 0, 0), Color.FromArgb(120, 100, 10) };
+            EscribirImagen("video.dcm", 8, 8, 3, 8, "RGB", colores.SelectMany(c => MitadesRgb(8, 8, c, c)).ToArray(),
+                US(0x0028, 0x0006, 0), Texto(0x0018, 0x1063, "DS", "40"), Texto(0x0028, 0x0008, "IS", "3 "));
+            AbrirVisor();
+            IrAlFrame(2);
+            Assert.That(ColorEn(4, 4), Is.EqualTo(colores[2]));
+            IrAlFrame(0);
+            Pulsar("buttonMascara");
+            IrAlFrame(2);
+            Assert.That(ColorEn(4, 4), Is.EqualTo(Color.FromArgb(144, 0, 72)));
+        }
+
         [Test]
         public void LasMedicionesCalibranMidenEnMmYSeDeshacen()
         {
@@ -461,6 +496,12 @@ namespace DicView.Pruebas
         private static byte[] Mitades(int ancho, int alto, byte izquierda, byte derecha)
         {
             return Enumerable.Range(0, ancho * alto).Select(i => i % ancho < ancho / 2 ? izquierda : derecha).ToArray();
+        }
+
+        // Píxeles RGB: la mitad de arriba de un color y la de abajo de otro.
+        private static byte[] MitadesRgb(int ancho, int alto, Color arriba, Color abajo)
+        {
+            return Enumerable.Range(0, ancho * alto).Select(i => i / ancho < alto / 2 ? arriba : abajo).SelectMany(c => new[] { c.R, c.G, c.B }).ToArray();
         }
 
         private static byte[] Degradado(int ancho, int alto)

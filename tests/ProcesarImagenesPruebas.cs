@@ -65,16 +65,16 @@ namespace DicView.Pruebas
         }
 
         // Muestra una imagen gris [y, x] como la da DicomImage.ArrayExport("bmp"): cabecera de
-        // 1078 bytes y filas de abajo arriba rellenas a 4 bytes; la cabecera se cuenta como el visor
+        // 1078 bytes y filas de abajo arriba sin relleno; la cabecera se cuenta como el visor
         private void MostrarDicom(byte[,] gris)
         {
-            int alto = gris.GetLength(0), ancho = gris.GetLength(1), paso = (ancho + 3) & ~3;
-            var datos = new byte[1078 + paso * alto];
+            int alto = gris.GetLength(0), ancho = gris.GetLength(1);
+            var datos = new byte[1078 + ancho * alto];
             for (int y = 0; y < alto; y++)
             {
                 for (int x = 0; x < ancho; x++)
                 {
-                    datos[1078 + (alto - 1 - y) * paso + x] = gris[y, x];
+                    datos[1078 + (alto - 1 - y) * ancho + x] = gris[y, x];
                 }
             }
             fixed (byte* p = datos)
@@ -265,7 +265,7 @@ namespace DicView.Pruebas
             File.WriteAllText(ruta_mala, "RIFF esto no es un video");
             sbyte* mala = Cadena(ruta_mala);
             Assert.AreEqual(0, procesar.GetWidthAvi(mala));
-            Assert.Less(procesar.GetNumeroFramesAvi(mala), 0);
+            Assert.AreEqual(0, procesar.GetNumeroFramesAvi(mala));
             Leer(3, 2, d => procesar.GetFrameAviToBitmap(mala, d, 0), out resultado).Dispose();
             Assert.Less(resultado, 0);
         }

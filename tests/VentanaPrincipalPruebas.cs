@@ -240,6 +240,44 @@ namespace DicView.Pruebas
             Assert.That(TextoFrameOverlay(), Is.EqualTo("Im: 0002/0003"));
         }
 
+        // Como en Windows, las extensiones valen en mayúsculas y los archivos se listan por nombre,
+        // también los sin extensión de una carpeta con DICOMDIR.
+        [Test]
+        public void LosNombresEnMayusculasSeListanPorNombre()
+        {
+            foreach (string nombre in new[] { "IM0003", "b.dcm", "IM0001", "A.DCM", "IM0002" })
+            {
+                EscribirDicomEstudio(nombre, lado, lado, 1, Frames(lado, lado, 100));
+            }
+            File.WriteAllText(Path.Combine(carpeta, "DICOMDIR"), "indice");
+            GuardarGris("F.BMP", 50, ImageFormat.Bmp);
+            GuardarGris("FOTO.JPG", 128, ImageFormat.Jpeg);
+            File.WriteAllBytes(Path.Combine(carpeta, "PLACA.RAW"), new byte[640 * 574]);
+            EscribirAvi(Path.Combine(carpeta, "CLIP.AVI"), 4, 4, 24, 0, new byte[0], Frames(4 * 3, 4, 30));
+            AbrirVisor();
+
+            Assert.That(Campo<ComboBox>("comboBoxModoTrabajo").Items.Cast<string>(), Is.EqualTo(new[] { "Imágenes DICOM", "BMP", "JPEG", "RAW-PF05", "AVI" }));
+            Assert.That(Campo<string[]>("dir_imagen_dcm").Select(Path.GetFileName), Is.EqualTo(new[] { "A.DCM", "b.dcm", "IM0001", "IM0002", "IM0003" }));
+        }
+
+        // Un AVI que no se puede leer no tiene frames y no se reproduce; el siguiente sí.
+        [Test]
+        public void DespuesDeUnAviIlegibleElSiguienteSeReproduce()
+        {
+            byte[] grises = { 30, 90, 150 };
+            File.WriteAllText(Path.Combine(carpeta, "a_malo.avi"), "RIFF esto no es un video");
+            EscribirAvi(Path.Combine(carpeta, "b_bueno.avi"), 4, 4, 24, 0, new byte[0], grises.Select(g => Frames(4 * 3, 4, g)).ToArray());
+            AbrirVisor();
+            Assert.That(new object[] { ElementoMostrado(), Campo<TrackBar>("trackBarVideo").Maximum }, Is.EqualTo(new object[] { "a_malo.avi", 0 }));
+
+            Tecla(Keys.Down);
+            Assert.That(ElementoMostrado(), Is.EqualTo("b_bueno.avi"));
+            Assert.That(EsperarHasta(() => Campo<int>("num_frame_actual") == 2), Is.True);
+            Pulsar("buttonParar");
+            Esperar(100);
+            Assert.That(GrisCentral(), Is.EqualTo(grises[Campo<int>("num_frame_actual")]));
+        }
+
         [Test]
         public void OtraCarpetaReemplazaLaListaYAlCerrarTerminaLaReproduccion()
         {

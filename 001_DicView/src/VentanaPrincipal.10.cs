@@ -59,10 +59,12 @@ namespace DicView
             ActualizarComboBoxModoDelVisor();
         }
 
+        // Como Directory.GetFiles en Windows: la extensión del patrón ("*.bmp", o "*" para todos)
+        // en mayúsculas o minúsculas, y los archivos por nombre sin distinguirlas.
         private string[] ArchivosOrdenados(string dir, string patron)
         {
-            string[] archivos = Directory.GetFiles(dir, patron);
-            Array.Sort(archivos, StringComparer.Ordinal);
+            string[] archivos = Array.FindAll(Directory.GetFiles(dir), archivo => archivo.EndsWith(patron.Substring(1), StringComparison.OrdinalIgnoreCase));
+            Array.Sort(archivos, StringComparer.OrdinalIgnoreCase);
             return archivos;
         }
 
@@ -154,7 +156,8 @@ namespace DicView
                 {
                     break;
                 }
-                if (estado == EstadoReproduccionVideo.STOP)
+                // Un elemento sin frames (un AVI que no se puede leer) no se reproduce, como en STOP.
+                if (estado == EstadoReproduccionVideo.STOP || num_frame_video == 0)
                 {
                     Thread.Sleep(20);
                     continue;

@@ -706,9 +706,10 @@ namespace DicView
                 tiempo_por_frame = (int)System.Convert.ToDouble(Viewer.CurrentImage.Attributes[0x0018, 0x1063].Value, System.Globalization.CultureInfo.InvariantCulture);
                 width_actual = Viewer.CurrentImage.SizeX;
                 height_actual = Viewer.CurrentImage.SizeY;
-                // (0028,0100) is Bits Allocated. Dividing by 8 gives the bytes per sample, for
-                // example 16 bits gives 2.
-                canales_actual = (int)Viewer.CurrentImage.Attributes[0x0028, 0x0100].Value / 8;
+                // (0028,0002) is Samples per Pixel, as for a DICOM image; the export is always 8
+                // bits a channel.
+                canales_actual = (int)Viewer.CurrentImage.Attributes[0x0028, 0x0002].Value;
+                bits_por_canal_dicom_actual = 8;
             }
             catch (Exception e)
             {

@@ -676,7 +676,7 @@ namespace DicView
         {
             // Every candidate is opened once just to count frames: more than one frame puts it in
             // the video list, otherwise in the image list; unreadable files are skipped silently.
-            string[] aux = System.IO.Directory.GetFiles(dir, "*.dcm");
+            string[] aux = ArchivosOrdenados(dir, "*.dcm");
             List<string> dir_video_aux = new List<string>();
             List<string> dir_imagen_aux = new List<string>();
             for (int i = 0; i < aux.Length; i++)
@@ -708,7 +708,7 @@ namespace DicView
             {
                 // In a DICOMDIR folder files with any extension are blanked out and only
                 // extensionless files are tried, skipping the DICOMDIR file itself.
-                string[] archivos = System.IO.Directory.GetFiles(dir, "*");
+                string[] archivos = ArchivosOrdenados(dir, "*");
                 ManejoStrings m = new ManejoStrings();
                 for (int i = 0; i < archivos.Length; i++)
                 {

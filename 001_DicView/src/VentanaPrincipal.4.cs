@@ -76,11 +76,10 @@ namespace DicView
                                     list.Append(Constants.vbCrLf);
                                     list.Append("              ");
                                     // UBound is the last index, not the length: with LBound 0,
-                                    // UBound 32 lists 33 values, and UBound 33 prints "Array of 33
-                                    // elements" although it holds 34.
+                                    // up to 33 values are listed, and more are given as a count.
                                     if (Information.UBound(a) > 32)
                                     {
-                                        list.Append("Array of ").Append(Information.UBound(a)).Append(" elements");
+                                        list.Append("Array of ").Append(a.Length).Append(" elements");
                                     }
                                     else
                                     {

@@ -165,7 +165,7 @@ namespace DicView
             string sop_instance_millisegundos = (DateTime.Now.Millisecond).ToString("0000");
             string sop_instance_segundos = (DateTime.Now.Second).ToString("00");
             string sop_instance_minutos = (DateTime.Now.Minute).ToString("00");
-            int ms = DateTime.Now.Minute;
+            int ms = DateTime.Now.Hour;
             if (ms < 1) ms = 100;
             string sop_instance_horas = ms.ToString();
 
@@ -581,9 +581,9 @@ namespace DicView
                 // freed only after the copy.
                 GCHandle mem_managed = GCHandle.Alloc(valor, GCHandleType.Pinned);
                 byte* ptr_src = (byte*)mem_managed.AddrOfPinnedObject().ToPointer();
-                int tamanio_total = Viewer.CurrentImage.SizeX * Viewer.CurrentImage.SizeY;
+                int tamanio_total = Viewer.CurrentImage.SizeX * Viewer.CurrentImage.SizeY * canales_actual;
                 // Bytes before the pixel data are treated as a header whose length is the array
-                // length minus SizeX×SizeY.
+                // length minus SizeX×SizeY×channels.
                 int num_bytes_blanco_inicio = valor.Length - tamanio_total;
 
                 imagen_retorno = new Bitmap((int)Viewer.CurrentImage.SizeX, (int)Viewer.CurrentImage.SizeY, System.Drawing.Imaging.PixelFormat.Format24bppRgb);

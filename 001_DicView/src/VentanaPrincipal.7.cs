@@ -537,13 +537,13 @@ namespace DicView
 
                 System.Array sarray = (System.Array)(image_object);
 
-                int photometricX_SizeX_SizeY = (int)Viewer.CurrentImage.SizeX * (int)Viewer.CurrentImage.SizeY;
+                int photometricX_SizeX_SizeY = canales_actual * (int)Viewer.CurrentImage.SizeX * (int)Viewer.CurrentImage.SizeY;
                 // ArrayExport returns the BMP header followed by pixel data, so its length minus
-                // SizeX*SizeY is passed on as the header size. For example, a 512x512 frame with a
-                // 1078-byte export header gives 263222 - 262144 = 1078.
+                // channels*SizeX*SizeY is passed on as the header size. For example, a 512x512
+                // grey frame with a 1078-byte export header gives 263222 - 262144 = 1078.
                 int headerbmp_photometricX_SizeX_SizeY = sarray.Length - photometricX_SizeX_SizeY;
 
-                if (procesar_imagen_cpp.SetFrameSustraccionVideoDCM(ptr_image_object, (int)Viewer.CurrentImage.SizeX, (int)Viewer.CurrentImage.SizeY, 1, headerbmp_photometricX_SizeX_SizeY) < 0)
+                if (procesar_imagen_cpp.SetFrameSustraccionVideoDCM(ptr_image_object, (int)Viewer.CurrentImage.SizeX, (int)Viewer.CurrentImage.SizeY, canales_actual, headerbmp_photometricX_SizeX_SizeY) < 0)
                 {
                     handler_image_object.Free();
                     return -1;

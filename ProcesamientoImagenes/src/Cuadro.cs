@@ -54,14 +54,11 @@ namespace ProcesamientoImagenes
             return cuadro;
         }
 
-        // Un frame de DicomImage.ArrayExport("bmp"): un BMP entero, filas de abajo arriba con
-        // relleno a 4 bytes. El visor da como cabecera la longitud menos los píxeles sin relleno,
-        // así que los píxeles empiezan donde las filas rellenas terminan el arreglo.
+        // Un frame de DicomImage.ArrayExport("bmp"): la cabecera y las filas de abajo arriba, sin
+        // relleno.
         public static Cuadro DesdeBmpExportado(byte* datos, int ancho, int alto, int bytes_pixel, int cabecera)
         {
-            int paso = (ancho * bytes_pixel + 3) & ~3;
-            byte* inicio = datos + cabecera + ancho * alto * bytes_pixel - paso * alto;
-            return DesdeFilas(inicio, ancho, alto, paso, true, bytes_pixel, null);
+            return DesdeFilas(datos + cabecera, ancho, alto, ancho * bytes_pixel, true, bytes_pixel, null);
         }
 
         // Cualquier Bitmap, convertido a 24 bits por GDI+

@@ -457,9 +457,10 @@ namespace ProcesamientoImagenes
             return ConsultarAvi(ruta, avi => avi.bits == 8 ? 1 : 3, -1);
         }
 
+        // Un AVI que no se puede leer no tiene frames
         public int GetNumeroFramesAvi(sbyte* ruta)
         {
-            return ConsultarAvi(ruta, avi => avi.NumeroFrames, -1);
+            return ConsultarAvi(ruta, avi => avi.NumeroFrames, 0);
         }
 
         // Frames por segundo, de los microsegundos por frame de la cabecera

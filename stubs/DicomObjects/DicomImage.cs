@@ -85,7 +85,8 @@ namespace DicomObjects
         }
 
         // Un archivo BMP del frame actual con 8 bits por muestra: paleta de grises para una muestra,
-        // BGR de 24 bits para tres; filas de abajo arriba, completadas a 4 bytes.
+        // BGR de 24 bits para tres; filas de abajo arriba y sin relleno, como lo leen sus llamadores
+        // (cabecera y luego SizeX × SizeY × muestras bytes).
         public object ArrayExport(string format, int quality)
         {
             if (pixeles == null)
@@ -141,7 +142,7 @@ namespace DicomObjects
             }
             bool invertir = fotometrica == "MONOCHROME1";
             int bytes_pixel = muestras == 3 ? 3 : 1;
-            int fila = (ancho * bytes_pixel + 3) & ~3;
+            int fila = ancho * bytes_pixel;
             int cabecera = 54 + (bytes_pixel == 1 ? 1024 : 0);
             byte[] bmp = new byte[cabecera + fila * alto];
             bmp[0] = (byte)'B';
