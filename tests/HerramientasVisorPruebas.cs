@@ -94,6 +94,7 @@ namespace DicView.Pruebas
             EscribirDicomEstudio("imagen.dcm", 8, 8, 1, Frames(8, 8, 90));
             EscribirDicomEstudio("video.dcm", 8, 8, 4, Frames(8, 8, grises));
             EscribirAvi(Path.Combine(carpeta, "video.avi"), 8, 8, 24, 0, new byte[0], grises.Select(g => Enumerable.Repeat(g, 8 * 8 * 3).ToArray()).ToArray());
+            File.WriteAllText(Path.Combine(carpeta, "zz_ilegible.avi"), "RIFF esto no es un video");
             AbrirVisor();
             Pulsar("buttonMascara");
             Marcar("checkBoxSUB");
@@ -115,6 +116,14 @@ namespace DicView.Pruebas
                 IrAlFrame(2);
                 Assert.That(Gris(4, 4), Is.EqualTo(144), modo);
             }
+
+            // Sin frames no hay máscara: avisa y la sustracción queda apagada.
+            Elegir("zz_ilegible.avi");
+            string aviso = null;
+            ResponderAviso("sustracción", "OK", t => aviso = t);
+            Pulsar("buttonMascara");
+            Assert.That(aviso, Is.EqualTo("Error al implementar la sustracción."));
+            Assert.That(Campo<CheckBox>("checkBoxSUB").Checked, Is.False);
         }
 
         // Una imagen RGB pasa por el realce de contraste, que arma su histograma, y se guarda en BMP
@@ -249,7 +258,7 @@ namespace DicView.Pruebas
             Assert.That(new[] { leidas[0].SizeX, leidas[0].SizeY, leidas[0].FrameCount }, Is.EqualTo(new[] { 64, 64, 1 }));
             Assert.That(guardado, Is.Not.Null);
             Assert.That(ventana.Enabled, Is.True);
-            Assert.That(File.Exists(Path.Combine(carpeta, "c:\\TEMP\\IMG_A_DCM.bmp")), Is.False);
+            Assert.That(File.Exists(Path.Combine(Path.GetTempPath(), "IMG_A_DCM.bmp")), Is.False);
 
             Reabrir();
             Assert.That(ElementoMostrado(), Is.EqualTo("con_datos.dcm"));
@@ -262,8 +271,15 @@ namespace DicView.Pruebas
             EscribirDicomEstudio("original.dcm", 64, 64, 1, Degradado(64, 64));
             AbrirVisor();
             int[] fila = FilaDelPanel(32, 64);
+            // Cancelar la pregunta de los datos no escribe nada ni avisa un guardado.
+            ResponderAviso("¿Desea agregar", "Cancel");
+            Assert.That(Guardar("cancelado.dcm", 1, "imagen", false), Is.Null);
+            // La carpeta de trabajo ya no existe: el BMP intermedio va a la carpeta temporal.
+            string borrada = Directory.CreateDirectory(Path.Combine(carpeta, "borrada")).FullName;
+            Directory.SetCurrentDirectory(borrada);
+            Directory.Delete(borrada);
             ResponderAviso("¿Desea agregar", "No");
-            Guardar("sin_datos.dcm", 1, "se guardó con éxito");
+            Assert.That(Guardar("sin_datos.dcm", 1, "imagen"), Is.EqualTo("La imagen se guardó con éxito."));
             Guardar("imagen.bmp", 2, null);
             Guardar("imagen.jpg", 3, null);
 
@@ -433,16 +449,17 @@ namespace DicView.Pruebas
         }
 
         // Contesta el próximo aviso (MessageBox de Mono) cuyo texto contiene el dado.
-        private void ResponderAviso(string contiene, string boton, Action<string> leer = null)
+        private System.Windows.Forms.Timer ResponderAviso(string contiene, string boton, Action<string> leer = null)
         {
             Func<Form, string> texto = f => (string)f.GetType().GetField("msgbox_text", privado).GetValue(f);
-            Responder<Form>(f => { leer?.Invoke(texto(f)); Boton(f, boton).PerformClick(); }, f => f.GetType().Name == "MessageBoxForm" && texto(f).Contains(contiene));
+            return Responder<Form>(f => { leer?.Invoke(texto(f)); Boton(f, boton).PerformClick(); }, f => f.GetType().Name == "MessageBoxForm" && texto(f).Contains(contiene));
         }
 
         // Pulsa Guardar y llena el diálogo de Mono (un Form) como el usuario: pasa a su carpeta
         // personal (la última que recuerda puede ya no existir), elige el tipo (1 DCM, 2 BMP,
-        // 3 JPEG) y escribe la ruta. Devuelve el aviso final, si lo hay.
-        private string Guardar(string archivo, int tipo, string aviso_esperado)
+        // 3 JPEG) y escribe la ruta. Devuelve el aviso final, si lo hay; se_escribe dice si el
+        // archivo debe quedar escrito.
+        private string Guardar(string archivo, int tipo, string aviso_esperado, bool se_escribe = true)
         {
             Responder<Form>(d =>
             {
@@ -454,12 +471,11 @@ namespace DicView.Pruebas
                 Boton(d, "Save").PerformClick();
             }, d => d.Text == "Save As");
             string aviso = null;
-            if (aviso_esperado != null)
+            using (aviso_esperado != null ? ResponderAviso(aviso_esperado, "OK", t => aviso = t) : null)
             {
-                ResponderAviso(aviso_esperado, "OK", t => aviso = t);
+                Pulsar("buttonGuardar");
             }
-            Pulsar("buttonGuardar");
-            Assert.That(File.Exists(Path.Combine(carpeta, archivo)), Is.True, archivo);
+            Assert.That(File.Exists(Path.Combine(carpeta, archivo)), Is.EqualTo(se_escribe), archivo);
             return aviso;
         }
 

@@ -136,8 +136,9 @@ namespace DicView.Pruebas
         }
 
         // Responde el primer diálogo de tipo T que se abra (un modal lo abre el programa, y la
-        // prueba contesta como lo haría el usuario); cual elige entre los de ese tipo.
-        protected void Responder<T>(Action<T> respuesta, Func<T, bool> cual = null) where T : Form
+        // prueba contesta como lo haría el usuario); cual elige entre los de ese tipo. Devuelve el
+        // temporizador que lo espera, para dejar de esperar un diálogo que no debe abrirse.
+        protected System.Windows.Forms.Timer Responder<T>(Action<T> respuesta, Func<T, bool> cual = null) where T : Form
         {
             System.Windows.Forms.Timer temporizador = new System.Windows.Forms.Timer { Interval = 50 };
             temporizador.Tick += (s, e) =>
@@ -151,6 +152,7 @@ namespace DicView.Pruebas
                 }
             };
             temporizador.Start();
+            return temporizador;
         }
 
         // Imagen DICOM gris de 8 bits (o un video con frames) con los datos del estudio que lee el visor.

@@ -89,17 +89,20 @@ namespace DicView
         {
             try
             {
-                // The loop has no exit test. Once no occurrence is left, IndexOf returns -1 and
+                // Each search starts after the last replacement, so text just inserted is not
+                // matched again. Once no occurrence is left, IndexOf returns -1 and
                 // Substring(0, -1) throws. The catch below ends the loop, and the accumulated
-                // string is returned.
-                while (true)
+                // string is returned. An empty string to remove leaves the original as it is.
+                int inicio = 0;
+                while (cadena_a_remover.Length > 0)
                 {
                     //Ubicar la posicion
-                    int index = cadena_original.IndexOf(cadena_a_remover);
+                    int index = cadena_original.IndexOf(cadena_a_remover, inicio);
                     //Retirar cadena en la posición indicada
                     cadena_original = cadena_original.Substring(0, index) +
                                 cadena_de_reemplazo +
                                 cadena_original.Substring(index + cadena_a_remover.Length, cadena_original.Length - (index + cadena_a_remover.Length));
+                    inicio = index + cadena_de_reemplazo.Length;
 
                     continue;
                 }

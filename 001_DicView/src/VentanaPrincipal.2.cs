@@ -114,8 +114,10 @@ namespace DicView
                                         // layout of width by height.
                                         if (procesar_imagen_cpp.GetFrameAviToBitmap(dir, scan0, num_frames >> 1) < 0)
                                         {
-                                            // On a negative result the bitmap is dropped while its
-                                            // bits are still locked.
+                                            // On a negative result the bitmap is unlocked,
+                                            // released and dropped.
+                                            bitmap_temp.UnlockBits(bitmap_data);
+                                            bitmap_temp.Dispose();
                                             bitmap_temp = null;
                                         }
                                         else
@@ -132,8 +134,10 @@ namespace DicView
                                 if (bitmap_temp != null)
                                 {
                                     // AVI frames are resized here, while the other loaders return
-                                    // bitmaps already scaled to the box size.
-                                    bitmap_temp = new Bitmap(bitmap_temp, new Size(pictureBoxPrevia1.Width, pictureBoxPrevia1.Height));
+                                    // bitmaps already scaled to the box size. The full-size frame
+                                    // is released once scaled.
+                                    using (Bitmap frame_completo = bitmap_temp)
+                                        bitmap_temp = new Bitmap(frame_completo, new Size(pictureBoxPrevia1.Width, pictureBoxPrevia1.Height));
                                 }
                                 break;
 
@@ -290,9 +294,11 @@ namespace DicView
                     {
                         // The image is copied into a new Bitmap so that nothing depends on the
                         // MemoryStream after it is disposed.
-                        bitmap_temp = new Bitmap(Image.FromStream(ms));
+                        using (Image leida = Image.FromStream(ms))
+                            bitmap_temp = new Bitmap(leida);
                     }
                     Bitmap bitmap_escalado = new Bitmap(bitmap_temp, new Size(width, height));
+                    bitmap_temp.Dispose();
 
 
                     return bitmap_escalado;
@@ -322,9 +328,11 @@ namespace DicView
                     {
                         // The image is copied before the MemoryStream is disposed, because
                         // Image.FromStream needs its stream to stay open.
-                        bitmap_temp = new Bitmap(Image.FromStream(ms));
+                        using (Image leida = Image.FromStream(ms))
+                            bitmap_temp = new Bitmap(leida);
                     }
                     Bitmap bitmap_escalado = new Bitmap(bitmap_temp, new Size(width, height));
+                    bitmap_temp.Dispose();
 
 
                     return bitmap_escalado;
@@ -715,8 +723,8 @@ namespace DicView
             {
                 Console.WriteLine("Error de excepcion (Video Dicom):");
                 Console.WriteLine(e.ToString());
-                // If any attribute read fails, the previous video's fields are kept and playback
-                // stays stopped.
+                // If any attribute read fails, the path is kept and playback stays stopped; the
+                // fields read before the failure already follow the file that the viewer holds.
                 return;
             }
 

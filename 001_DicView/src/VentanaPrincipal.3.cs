@@ -343,8 +343,9 @@ namespace DicView
                 }
                 catch (Exception e15)
                 {
-                    // Reached when the modality tag is absent or not a string; num_modalidad keeps
-                    // its value from the previous image here, only the MR text fields are reset.
+                    // Reached when the modality tag is absent or not a string; as for any modality
+                    // other than "MR", num_modalidad is 2 and the MR text fields are reset.
+                    num_modalidad = 2;
                     echo_train = "N/D";
                     repetition_time = "N/D";
                     echo_time = "N/D";
@@ -472,8 +473,8 @@ namespace DicView
                 return;
             }
 
-            // Frame counters and the path are only updated after a successful read, so a failed
-            // load leaves the previous image's state intact.
+            // Frame counters and the path are only updated after a successful read. The size read
+            // above already follows the file that the viewer now holds, even when the load fails.
             num_frame_actual = 0;
             num_frame_mascara = 0;
             dir_imag_dcm = dir_dcm;
@@ -837,8 +838,8 @@ namespace DicView
                     ProcesamientoImagenes proc = new ProcesamientoImagenes();
                     // The source is always decoded as 640x574 regardless of the requested size,
                     // then rescaled to width by height for the thumbnail.
-                    Bitmap auxiliar = proc.RAW_PF05ABitmap(buffer, 640, 574);
-                    return new Bitmap(auxiliar, new Size(width, height));
+                    using (Bitmap auxiliar = proc.RAW_PF05ABitmap(buffer, 640, 574))
+                        return new Bitmap(auxiliar, new Size(width, height));
                 }
             }
             catch (FileNotFoundException exc)

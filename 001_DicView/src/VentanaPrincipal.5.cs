@@ -20,7 +20,7 @@ namespace DicView
             if (this.modo_trabajo == ModosDelVisor.IMAGEN_DCM || this.modo_trabajo == ModosDelVisor.VIDEO_DCM)
             {
                 // Se inicia la cuadro de dialogo con la información básica.
-                InformacionBasicaDicom info_dicom = new InformacionBasicaDicom();
+                using InformacionBasicaDicom info_dicom = new InformacionBasicaDicom();
                 // Any failure, such as a file that cannot be read or a missing attribute, ends
                 // with one generic error message, and no dialog is shown.
                 try
@@ -113,6 +113,7 @@ namespace DicView
 
                             // Se muestra la información.
                             infocom.ShowDialog();
+                            infocom.Dispose();
                         }
                     }
                 }

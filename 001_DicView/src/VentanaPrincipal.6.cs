@@ -23,12 +23,12 @@ namespace DicView
             lock (this)
                 estado_reproduccion_video = EstadoReproduccionVideo.STOP;
             Thread.Sleep(100);
-            Bitmap im_guardar = GetBitmapDeImagenPantalla();
+            using Bitmap im_guardar = GetBitmapDeImagenPantalla();
             if (im_guardar != null)
             {
                 try
                 {
-                    SaveFileDialog save_as = new SaveFileDialog();
+                    using SaveFileDialog save_as = new SaveFileDialog();
                     save_as.Filter = "Archivos DCM (*.dcm)|*.dcm|Archivos BMP (*.bmp)|*.bmp|Archivos JPEG Lossy (*.jpg)|*.jpg";
                     save_as.FilterIndex = 1;
                     if (save_as.ShowDialog() != System.Windows.Forms.DialogResult.OK) return;
@@ -37,18 +37,22 @@ namespace DicView
                     {
                         case 1:
                             DialogResult res_dcm_agregar_datos = MessageBox.Show("¿Desea agregar información en el archivo DICOM a generar? (recomendado)", "Información DICOM", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+                            // Cancel writes nothing, so no success message is shown either.
+                            if (res_dcm_agregar_datos == DialogResult.Cancel) return;
+                            // FileImport reads from a file, so the screen bitmap goes through a
+                            // temporary BMP in the user's temporary folder.
+                            string bmp_temporal = Path.Combine(Path.GetTempPath(), "IMG_A_DCM.bmp");
                             if (res_dcm_agregar_datos == DialogResult.Yes)
                             {
-                                AgregarDatosDicoms agregar = new AgregarDatosDicoms();
+                                using AgregarDatosDicoms agregar = new AgregarDatosDicoms();
                                 agregar.ShowDialog();
                                 if (agregar.GetOperacionCancelada()) return;
 
-                                // FileImport reads from a file, so the screen bitmap goes through
-                                // a temporary BMP. The file is deleted only after WriteFile has
+                                // The temporary file is deleted only after WriteFile has
                                 // produced the DICOM output.
-                                im_guardar.Save(@"c:\TEMP\IMG_A_DCM.bmp", ImageFormat.Bmp);
+                                im_guardar.Save(bmp_temporal, ImageFormat.Bmp);
                                 DicomImage d = new DicomImage();
-                                d.FileImport(@"c:\TEMP\IMG_A_DCM.bmp", "", 0);
+                                d.FileImport(bmp_temporal, "", 0);
 
                                 // Tags are passed as decimal group and element numbers. (2,2) is
                                 // (0002,0002), the Media Storage SOP Class UID. It must match the
@@ -94,20 +98,20 @@ namespace DicView
                                 d.Attributes.Add((short)40, (short)8, "01");
                                 d.PatientID = agregar.GetIDPaciente();
                                 d.WriteFile(save_as.FileName, true);
-                                File.Delete(@"c:\TEMP\IMG_A_DCM.bmp");
+                                File.Delete(bmp_temporal);
                             }
                             else if (res_dcm_agregar_datos == DialogResult.No)
                             {
-                                im_guardar.Save(@"c:\TEMP\IMG_A_DCM.bmp", ImageFormat.Bmp);
+                                im_guardar.Save(bmp_temporal, ImageFormat.Bmp);
                                 DicomImage d = new DicomImage();
-                                d.FileImport(@"c:\TEMP\IMG_A_DCM.bmp", "", 0);
+                                d.FileImport(bmp_temporal, "", 0);
                                 // Without the data dialog, only (0020,0010) Study ID and the two
                                 // equipment tags are added on top of what FileImport creates.
                                 d.Attributes.Add((short)32, (short)16, "001");
                                 d.Attributes.Add((short)8, (short)112, "Lansalin Electronica S.R.L.");
                                 d.Attributes.Add((short)8, (short)4240, "DicView 10.0");
                                 d.WriteFile(save_as.FileName, true);
-                                File.Delete(@"c:\TEMP\IMG_A_DCM.bmp");
+                                File.Delete(bmp_temporal);
                             }
                             MessageBox.Show("La imagen se guardó con éxito.", "Imagen almacenada.", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
                             break;
@@ -305,7 +309,7 @@ namespace DicView
                 LUT_CPP = HerramientasCSharpACpp.CopiarByteArrayBytePtr(LUT);
                 procesar_imagen_cpp.SetLUT(LUT_CPP);
                 ModificarValorRealceContrasteOverlay();
-                // The preview bitmap is disposed here, unlike the one used on release.
+                // The preview bitmap is disposed here, as is the one used on release.
                 using (Bitmap preview = GetBitmapDeImagenPantalla())
                 {
                     if (preview != null)
@@ -386,6 +390,7 @@ namespace DicView
                             if (ima != null)
                             {
                                 ventana_gamma.GenerarGamma(ima);
+                                ima.Dispose();
                                 MostrarImagenConRelacionOriginal(false, num_frame_actual);
                             }
                             break;
@@ -490,6 +495,7 @@ namespace DicView
                             // This constant converts image pixels to millimetres for later
                             // measurements. For example, 5 px × 0.2 gives "1.00 mm".
                             factor_calibracion = calibracion.GetConstanteCalibracion();
+                            calibracion.Dispose();
                             this.Cursor = Cursors.Default;
                             estado_panel_principal = EstadoPanelPrincipal.IDLE;
                             flag_overlay_mediciones = flag_overlay_mediciones_anteriores;
@@ -521,7 +527,10 @@ namespace DicView
                             // The same pixel distance as in calibration, scaled by
                             // factor_calibracion, is shown with two decimals.
                             double distancia_calibrada = (Math.Sqrt(Math.Pow(x_mov, 2) + Math.Pow(y_mov, 2))) * factor_calibracion;
-                            pr_1.GenerarTextoOverlayConFondo(distancia_calibrada.ToString("0.00 mm"), BufferOverlayMediciones, width_actual, height_actual, (int)(((e.X - x_mov / 2) - pos_imagen_x0) / factor_zoom), (int)(((e.Y - y_mov / 2) - pos_imagen_y0) / factor_zoom), new Font("Tahoma", 10), System.Drawing.Color.Red);
+                            // The label goes at the midpoint of the line: x_mov and y_mov are in
+                            // image pixels, so they are scaled back to the screen first.
+                            using (Font fuente_rotulo = new Font("Tahoma", 10))
+                                pr_1.GenerarTextoOverlayConFondo(distancia_calibrada.ToString("0.00 mm"), BufferOverlayMediciones, width_actual, height_actual, (int)(((e.X - x_mov * factor_zoom / 2) - pos_imagen_x0) / factor_zoom), (int)(((e.Y - y_mov * factor_zoom / 2) - pos_imagen_y0) / factor_zoom), fuente_rotulo, System.Drawing.Color.Red);
                             procesar_imagen_cpp.SetBufferOverlayMediciones(HerramientasCSharpACpp.CopiarByteArrayBytePtr(BufferOverlayMediciones), width_actual, height_actual);
                             MostrarImagenConRelacionOriginal(false, num_frame_stop);
                             this.Cursor = Cursors.Default;
@@ -621,9 +630,15 @@ namespace DicView
                 Bitmap imagen_retorno = new Bitmap(width_local, height_local, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
                 System.Drawing.Imaging.BitmapData imageData = imagen_retorno.LockBits(new System.Drawing.Rectangle(0, 0, imagen_retorno.Width, imagen_retorno.Height), ImageLockMode.ReadWrite, imagen_retorno.PixelFormat);
                 byte* ptr_inicial_dest = (byte*)imageData.Scan0.ToPointer();
-                // A negative result means the frame could not be read, and null is returned.
+                // A negative result means the frame could not be read: the bitmap is released and
+                // null is returned.
                 int resp = procesar_imagen_cpp.GetFrameAviToBitmap(ruta_archivo, ptr_inicial_dest, num_frame_actual);
-                if (resp < 0) return null;
+                if (resp < 0)
+                {
+                    imagen_retorno.UnlockBits(imageData);
+                    imagen_retorno.Dispose();
+                    return null;
+                }
                 imagen_retorno.UnlockBits(imageData);
                 return imagen_retorno;
             }

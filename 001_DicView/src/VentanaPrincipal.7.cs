@@ -26,7 +26,7 @@ namespace DicView
             if (ancho_imagen > 0 && alto_imagen > 0)
             {
                 // Pixels are written straight into the locked 24bpp buffer by the native reader.
-                // On failure the method returns null.
+                // On failure the bitmap is released and the method returns null.
                 Bitmap img = new Bitmap(ancho_imagen, alto_imagen, PixelFormat.Format24bppRgb);
                 BitmapData img_data;
                 Rectangle rect = new Rectangle(0, 0, img.Width, img.Height);
@@ -39,6 +39,8 @@ namespace DicView
 
                 if (procesar_imagen_cpp.GetBmpToBitmap(arch, ptr) < 0)
                 {
+                    img.UnlockBits(img_data);
+                    img.Dispose();
                     return null;
                 }
 
@@ -67,6 +69,8 @@ namespace DicView
 
             if (procesar_imagen_cpp.GetRawPF05ToBitmap(arch, ptr) < 0)
             {
+                img.UnlockBits(img_data);
+                img.Dispose();
                 return null;
             }
 
@@ -376,7 +380,7 @@ namespace DicView
 		/// </summary>
 		private void PrintPage(Object o, PrintPageEventArgs e)
 		{
-		    Bitmap img = GetBitmapDeImagenPantalla();
+		    using Bitmap img = GetBitmapDeImagenPantalla();
 		    if (img == null) return;
 
 		    Rectangle m = e.MarginBounds;
@@ -442,10 +446,11 @@ namespace DicView
 
 		    // The details text is drawn 20 units below the bottom edge of the scaled image and
 		    // uses the same width.
+		    using Font fuente = new Font("Times New Roman", 15);
 		    e.Graphics.DrawString(
 		        datos,
-		        new Font("Times New Roman", 15),
-		        new SolidBrush(Color.Black),
+		        fuente,
+		        Brushes.Black,
 		        new RectangleF(
 		        m.Location.X,
 		        m.Location.Y + m.Height + 20,
@@ -593,6 +598,7 @@ namespace DicView
 		                        break;
 		                    }
 		                    ventana_gamma.GenerarGamma(img);
+		                    img.Dispose();
 		                    MostrarImagenConRelacionOriginal(false, num_frame_actual);
 		                    break;
 		                case EstadoPanelPrincipal.FILTRO_1:

@@ -34,16 +34,19 @@ namespace DicView
                 // The frame on screen at the moment of the click becomes the subtraction mask.
                 num_frame_sustraccion = num_frame_actual;
 
-                // A negative return means the mask could not be set.
+                // A negative return means the mask could not be set, and subtraction is turned
+                // back off, as the SUB check box does.
                 if (SetImagenPantallaSustraccion() < 0)
                 {
                     procesar_imagen_cpp.SetFlagSustraccion(0);
+                    flag_sustraccion = false;
+                    checkBoxSUB.Checked = false;
                     MessageBox.Show("Error al implementar la sustracción.", "Error.", MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
                 }
 
                 // A slope of 1.8 with offset 0 is the enhancement used whenever subtraction is on;
                 // 1.0 is used when it is off.
-                pendiente_realce = 1.8;
+                pendiente_realce = flag_sustraccion ? 1.8 : 1.0;
                 desplazamiento_realce = 0.0;
                 ventana_gamma.GenerarLUT(pendiente_realce, desplazamiento_realce);
                 LUT = ventana_gamma.GetLUT();
@@ -61,7 +64,7 @@ namespace DicView
                 }
 
                 //ACTIVAR DE C#
-                procesar_imagen_cpp.SetFlagSustraccion(1);
+                if (flag_sustraccion) procesar_imagen_cpp.SetFlagSustraccion(1);
                 lock (this)
                 {
                     if (modo_trabajo == ModosDelVisor.AVI)
@@ -185,7 +188,7 @@ namespace DicView
         /// <param name="e">Parámetros para argumentos de eventos.</param>
         unsafe private void buttonMediciones_Click(object sender, EventArgs e)
         {
-            Mediciones ventana_mediciones = new Mediciones();
+            using Mediciones ventana_mediciones = new Mediciones();
             ventana_mediciones.SetBounds(buttonMediciones.Location.X + buttonMediciones.Width + 2, buttonMediciones.Location.Y,
                                  ventana_mediciones.Width, ventana_mediciones.Height);
             ProcesamientoImagenes procesamiento_imagenes = new ProcesamientoImagenes();
