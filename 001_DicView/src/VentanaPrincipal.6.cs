@@ -527,10 +527,10 @@ namespace DicView
                             // The same pixel distance as in calibration, scaled by
                             // factor_calibracion, is shown with two decimals.
                             double distancia_calibrada = (Math.Sqrt(Math.Pow(x_mov, 2) + Math.Pow(y_mov, 2))) * factor_calibracion;
-                            // The label goes at the midpoint of the line: x_mov and y_mov are in
-                            // image pixels, so they are scaled back to the screen first.
+                            // The label goes at the screen midpoint of the line, mapped to image
+                            // pixels like the two points.
                             using (Font fuente_rotulo = new Font("Tahoma", 10))
-                                pr_1.GenerarTextoOverlayConFondo(distancia_calibrada.ToString("0.00 mm"), BufferOverlayMediciones, width_actual, height_actual, (int)(((e.X - x_mov * factor_zoom / 2) - pos_imagen_x0) / factor_zoom), (int)(((e.Y - y_mov * factor_zoom / 2) - pos_imagen_y0) / factor_zoom), fuente_rotulo, System.Drawing.Color.Red);
+                                pr_1.GenerarTextoOverlayConFondo(distancia_calibrada.ToString("0.00 mm"), BufferOverlayMediciones, width_actual, height_actual, (int)(((e.X + pt_x0) / 2.0 - pos_imagen_x0) / factor_zoom), (int)(((e.Y + pt_y0) / 2.0 - pos_imagen_y0) / factor_zoom), fuente_rotulo, System.Drawing.Color.Red);
                             procesar_imagen_cpp.SetBufferOverlayMediciones(HerramientasCSharpACpp.CopiarByteArrayBytePtr(BufferOverlayMediciones), width_actual, height_actual);
                             MostrarImagenConRelacionOriginal(false, num_frame_stop);
                             this.Cursor = Cursors.Default;
