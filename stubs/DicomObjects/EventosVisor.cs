@@ -1,6 +1,6 @@
 // Sustituye a las interfaces, delegados y al receptor (sink helper) de los eventos del visor de la
-// biblioteca COM DicomObjects, con las firmas que usan 002 (AxDicomViewerEventMulticaster) y 003
-// (IDicomViewerEvents_EventProvider).
+// biblioteca COM DicomObjects, con las firmas que usan AxDicomObjects
+// (AxDicomViewerEventMulticaster) y DicomObjects (IDicomViewerEvents_EventProvider).
 namespace DicomObjects
 {
     // Los eventos del visor tal como los llama el control.

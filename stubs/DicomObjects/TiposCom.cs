@@ -1,4 +1,4 @@
-// Sustituye a los demás tipos de la biblioteca COM DicomObjects que nombran 002 y los eventos del
+// Sustituye a los demás tipos de la biblioteca COM DicomObjects que nombran AxDicomObjects y los eventos del
 // visor: la conexión y los contextos de red (solo como tipos) y la interfaz del control de registro.
 namespace DicomObjects
 {
