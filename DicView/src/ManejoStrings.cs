@@ -26,7 +26,7 @@ namespace DicView
                     break;
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
             }
             return tmp_dir_path;
@@ -47,7 +47,7 @@ namespace DicView
                     tmp_dir_path = tmp_dir_path.Substring(0, index);
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
             }
             return tmp_dir_path;
@@ -75,7 +75,7 @@ namespace DicView
                 resultado = tmp_dir_path;
                 return resultado;
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 return "";
             }
@@ -107,7 +107,7 @@ namespace DicView
                     continue;
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
             }
             return cadena_original;

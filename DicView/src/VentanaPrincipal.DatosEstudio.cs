@@ -48,7 +48,7 @@ namespace DicView
                         modelo_equipo = " ";
                     }
                 }
-                catch (Exception e2)
+                catch (Exception)
                 {
                     modelo_equipo = " ";
                 }
@@ -67,7 +67,7 @@ namespace DicView
                         id_estudio = "Ex: N/D";
                     }
                 }
-                catch (Exception e3)
+                catch (Exception)
                 {
                     id_estudio = "Ex: N/D";
                 }
@@ -86,7 +86,7 @@ namespace DicView
                         descripcion_estudio = " ";
                     }
                 }
-                catch (Exception e4)
+                catch (Exception)
                 {
                     descripcion_estudio = " ";
                 }
@@ -105,7 +105,7 @@ namespace DicView
                         num_serie = "Se: N/D";
                     }
                 }
-                catch (Exception e5)
+                catch (Exception)
                 {
                     num_serie = "Se: N/D";
                 }
@@ -127,7 +127,7 @@ namespace DicView
                         nombre_del_instituto = " ";
                     }
                 }
-                catch (Exception e6)
+                catch (Exception)
                 {
                     nombre_del_instituto = " ";
                 }
@@ -146,7 +146,7 @@ namespace DicView
                         nombre_paciente = " ";
                     }
                 }
-                catch (Exception e7)
+                catch (Exception)
                 {
                     nombre_paciente = " ";
                 }
@@ -168,7 +168,7 @@ namespace DicView
                         fecha_estudio = " ";
                     }
                 }
-                catch (Exception e8)
+                catch (Exception)
                 {
                     fecha_estudio = " ";
                 }
@@ -189,7 +189,7 @@ namespace DicView
                         hora_imagen = " ";
                     }
                 }
-                catch (Exception e9)
+                catch (Exception)
                 {
                     hora_imagen = " ";
                 }
@@ -216,7 +216,7 @@ namespace DicView
                                 echo_train = "ET: N/D";
                             }
                         }
-                        catch (Exception e10)
+                        catch (Exception)
                         {
                             echo_train = "ET: N/D";
                         }
@@ -240,7 +240,7 @@ namespace DicView
                                 repetition_time = "TR: N/D";
                             }
                         }
-                        catch (Exception e11)
+                        catch (Exception)
                         {
                             repetition_time = "TR: N/D";
                         }
@@ -261,7 +261,7 @@ namespace DicView
                                 echo_time = "TE: N/D";
                             }
                         }
-                        catch (Exception e12)
+                        catch (Exception)
                         {
                             echo_time = "TE: N/D";
                         }
@@ -280,7 +280,7 @@ namespace DicView
                                 receive_coil_name = "N/D";
                             }
                         }
-                        catch (Exception e13)
+                        catch (Exception)
                         {
                             receive_coil_name = "N/D";
                         }
@@ -314,7 +314,7 @@ namespace DicView
                                         slice_thickness = "N/D";
                                     }
                                 }
-                                catch (Exception e2)
+                                catch (Exception)
                                 {
                                     slice_thickness = "N/D";
                                 }
@@ -324,7 +324,7 @@ namespace DicView
                                 slice_thickness = "N/D";
                             }
                         }
-                        catch (Exception e14)
+                        catch (Exception)
                         {
                             slice_thickness = "N/D";
                         }
@@ -341,7 +341,7 @@ namespace DicView
                         slice_thickness = "N/D";
                     }
                 }
-                catch (Exception e15)
+                catch (Exception)
                 {
                     // Reached when the modality tag is absent or not a string; as for any modality
                     // other than "MR", num_modalidad is 2 and the MR text fields are reset.
@@ -375,7 +375,7 @@ namespace DicView
                 }
                 //------------------------------
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 // No hacer nada.
             }
@@ -467,7 +467,7 @@ namespace DicView
                 canales_actual = (int)Viewer.CurrentImage.Attributes[40, 2].Value;
                 bits_por_canal_dicom_actual = 8;   // Variable en la que almacenaremos el numero de bits por cada canal de color (siempre seran 8)
             }
-            catch (Exception exc)
+            catch (Exception)
             {
                 MessageBox.Show("Error al abrir imagen.", "Error.", MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
                 return;
@@ -591,7 +591,7 @@ namespace DicView
                 }
 
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 // No hacer nada.
             }
@@ -697,7 +697,7 @@ namespace DicView
                     }
 
                 }
-                catch (Exception exc)
+                catch (Exception)
                 {
                     // no hacer nada
                 }
@@ -742,7 +742,7 @@ namespace DicView
 
                         }
                     }
-                    catch (Exception exc)
+                    catch (Exception)
                     {
                         // no hacer nada
                     }
@@ -842,7 +842,7 @@ namespace DicView
                         return new Bitmap(auxiliar, new Size(width, height));
                 }
             }
-            catch (FileNotFoundException exc)
+            catch (FileNotFoundException)
             {
                 return null;
             }
@@ -864,7 +864,7 @@ namespace DicView
                 dir_imagen_rawpf05 = dir_rawpf05;
                 MostrarImagenConRelacionOriginal(true, 0);
             }
-            catch (Exception exc)
+            catch (Exception)
             {
                 MessageBox.Show("Error al abrir imagen.", "Error.", MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
             }
