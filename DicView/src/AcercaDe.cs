@@ -71,10 +71,10 @@ namespace DicView
             this.AutoScaleMode = AutoScaleMode.Font;
             this.CancelButton = this.buttonAceptar;
             this.ClientSize = new Size(280, 137);
-            this.Controls.Add((Control)this.buttonAceptar);
-            this.Controls.Add((Control)this.label1);
-            this.Controls.Add((Control)this.labelVersion);
-            this.Controls.Add((Control)this.labelNombre);
+            this.Controls.Add(this.buttonAceptar);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.labelVersion);
+            this.Controls.Add(this.labelNombre);
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;

@@ -115,12 +115,12 @@ namespace DicView
             this.AutoScaleMode = AutoScaleMode.Font;
             this.CancelButton = this.buttonCancelar;
             this.ClientSize = new Size(264, 113);
-            this.Controls.Add((Control)this.buttonCancelar);
-            this.Controls.Add((Control)this.buttonAceptar);
-            this.Controls.Add((Control)this.textBoxMilimetros);
-            this.Controls.Add((Control)this.label2);
-            this.Controls.Add((Control)this.labelDistancia);
-            this.Controls.Add((Control)this.label1);
+            this.Controls.Add(this.buttonCancelar);
+            this.Controls.Add(this.buttonAceptar);
+            this.Controls.Add(this.textBoxMilimetros);
+            this.Controls.Add(this.label2);
+            this.Controls.Add(this.labelDistancia);
+            this.Controls.Add(this.label1);
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;

@@ -137,7 +137,7 @@ namespace DicView
             this.AutoScaleDimensions = new SizeF(6f, 13f);
             this.AutoScaleMode = AutoScaleMode.Font;
             this.ClientSize = new Size(264, 136);
-            this.Controls.Add((Control)this.pictureBoxHistograma);
+            this.Controls.Add(this.pictureBoxHistograma);
             this.ControlBox = false;
             this.FormBorderStyle = FormBorderStyle.FixedToolWindow;
             this.MaximizeBox = false;

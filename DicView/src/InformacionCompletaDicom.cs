@@ -62,8 +62,8 @@ namespace DicView
             this.AutoScaleMode = AutoScaleMode.Font;
             this.CancelButton = this.buttonAceptar;
             this.ClientSize = new Size(624, 459);
-            this.Controls.Add((Control)this.buttonAceptar);
-            this.Controls.Add((Control)this.textBoxInformacion);
+            this.Controls.Add(this.buttonAceptar);
+            this.Controls.Add(this.textBoxInformacion);
             this.MinimizeBox = false;
             this.Name = "InformacionCompletaDicom";
             this.ShowInTaskbar = false;

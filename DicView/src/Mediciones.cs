@@ -105,10 +105,10 @@ namespace DicView
             this.AutoScaleMode = AutoScaleMode.Font;
             this.CancelButton = this.buttonCancelar;
             this.ClientSize = new Size(194, 152);
-            this.Controls.Add((Control)this.buttonCancelar);
-            this.Controls.Add((Control)this.buttonDeshacer);
-            this.Controls.Add((Control)this.buttonMedir);
-            this.Controls.Add((Control)this.buttonCalibrar);
+            this.Controls.Add(this.buttonCancelar);
+            this.Controls.Add(this.buttonDeshacer);
+            this.Controls.Add(this.buttonMedir);
+            this.Controls.Add(this.buttonCalibrar);
             this.FormBorderStyle = FormBorderStyle.FixedToolWindow;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
