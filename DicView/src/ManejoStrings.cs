@@ -20,7 +20,7 @@ namespace DicView
                     int index = tmp_dir_path.IndexOfAny(new char[] { '\\', '/' });
                     if (index >= 0)
                     {
-                        tmp_dir_path = tmp_dir_path.Substring(index + 1, tmp_dir_path.Length - (index + 1));
+                        tmp_dir_path = tmp_dir_path.Substring(index + 1);
                         continue;
                     }
                     break;
@@ -60,20 +60,18 @@ namespace DicView
         public String ObtenerExtension(String dir_path)
         {
             String tmp_dir_path = ObtenerNombreArchivoDeUnFullPath(dir_path);
-            String resultado = "";
 
             try {
                 int index = tmp_dir_path.IndexOf(@".");
                 if (index >= 0)
                 {
-                    tmp_dir_path = tmp_dir_path.Substring(index + 1, tmp_dir_path.Length - (index + 1));
+                    tmp_dir_path = tmp_dir_path.Substring(index + 1);
                 }
                 else
                 {
                     return "";
                 }
-                resultado = tmp_dir_path;
-                return resultado;
+                return tmp_dir_path;
             }
             catch (Exception)
             {
@@ -101,10 +99,8 @@ namespace DicView
                     //Retirar cadena en la posición indicada
                     cadena_original = cadena_original.Substring(0, index) +
                                 cadena_de_reemplazo +
-                                cadena_original.Substring(index + cadena_a_remover.Length, cadena_original.Length - (index + cadena_a_remover.Length));
+                                cadena_original.Substring(index + cadena_a_remover.Length);
                     inicio = index + cadena_de_reemplazo.Length;
-
-                    continue;
                 }
             }
             catch (Exception)
