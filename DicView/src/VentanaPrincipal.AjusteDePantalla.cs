@@ -57,63 +57,63 @@ namespace DicView
                 //////////////////////// Dimensiones iniciales de la resolución de referencia ////////////////////////////////
 
                 // Ancho del panel de los iconos.
-                double AnchoPanelIconosTresColores = 100;
+                double AnchoPanelIconos = 100;
 
                 // Alto del panel de los iconos a resolución máxima.
-                double AltoPanelIconosMaximaResolucionIconosTresColores = 1080;
+                double AltoPanelIconosMaximaResolucionIconos = 1080;
 
                 // Ancho del panel de las imágenes.
-                double AnchoPanelImagenPrincipalTresColores = 1500;
+                double AnchoPanelImagenPrincipal = 1500;
 
                 // Alto del panel de los mensajes de información.
                 double AltoPanelMensajesMaximaResolucion = 56;
 
                 // Ancho del panel de los mensajes de información.
-                double AnchoPanelMensajesMaximaResolucion = AnchoPanelImagenPrincipalTresColores;
+                double AnchoPanelMensajesMaximaResolucion = AnchoPanelImagenPrincipal;
 
                 // Ancho del panel de las imágenes de previsualización.
-                double AnchoPanelPrevisualizadorImagenesTresColores = 320;
+                double AnchoPanelPrevisualizadorImagenes = 320;
 
                 // Alto del panel de las imágenes de previsualización.
-                double AltoPanelPrevisualizadorImagenesTresColores = AltoPanelIconosMaximaResolucionIconosTresColores;
+                double AltoPanelPrevisualizadorImagenes = AltoPanelIconosMaximaResolucionIconos;
 
                 // Ancho de la imagen de previsualización.
-                double AnchoPrevisualizadorImagenesTresColores = 320;
+                double AnchoPrevisualizadorImagenes = 320;
 
                 // Alto de la imagen de previsualización.
-                double AltoPrevisualizadorImagenesTresColores = 256;
+                double AltoPrevisualizadorImagenes = 256;
 
                 // Imagen al lado izquierdo del botón resetear.
-                double AnchoResetearTresColores = 10 * Factor_escala_horizontal_de_los_objetos;
-                double AltoResetearTresColores = 1 * Factor_escala_vertical_de_los_objetos;
+                double AnchoResetear = 10 * Factor_escala_horizontal_de_los_objetos;
+                double AltoResetear = 1 * Factor_escala_vertical_de_los_objetos;
 
                 // Imagen al lado izquierdo del botón Saltar.
-                double AnchoSaltarTresColores = 680 * Factor_escala_horizontal_de_los_objetos;
-                double AltoSaltarTresColores = 22;
+                double AnchoSaltar = 680 * Factor_escala_horizontal_de_los_objetos;
+                double AltoSaltar = 22;
 
                 // Imagen al lado izquierdo del indicador de progreso.
-                double AnchoProgresoTresColores = 1000 * Factor_escala_horizontal_de_los_objetos;
+                double AnchoProgreso = 1000 * Factor_escala_horizontal_de_los_objetos;
 
                 // Factor de escala en el TrackBar de la velocidad en imágenes, 100%.
-                double FactorTrackBarVelocidad_Y_TrackBarVideoTresColores = 1;
+                double FactorTrackBarVelocidad_Y_TrackBarVideo = 1;
 
                 // Altura de los mensajes inferiores.
-                int AltoMensajesInferioresTresColores = (int)(50 * Factor_escala_vertical_de_los_objetos);
+                int AltoMensajesInferiores = (int)(50 * Factor_escala_vertical_de_los_objetos);
 
                 //////////////////////////////////////////////////////////////////////////////////////////////////
 
 
                 panelIconos.SetBounds(0, 0,
-                                (int)(AnchoPanelIconosTresColores * Factor_escala_horizontal_de_los_objetos), (int)(AltoPanelIconosMaximaResolucionIconosTresColores * Factor_escala_vertical_de_los_objetos));
+                                (int)(AnchoPanelIconos * Factor_escala_horizontal_de_los_objetos), (int)(AltoPanelIconosMaximaResolucionIconos * Factor_escala_vertical_de_los_objetos));
 
                 panelMensaje.SetBounds(panelIconos.Width, Convert.ToInt32(resolucion_vertical) - Convert.ToInt32(AltoPanelMensajesMaximaResolucion), (int)(AnchoPanelMensajesMaximaResolucion * Factor_escala_horizontal_de_los_objetos), Convert.ToInt32(AltoPanelMensajesMaximaResolucion));
 
-                panelPrincipal.SetBounds(panelIconos.Width, 0, (int)(AnchoPanelImagenPrincipalTresColores * Factor_escala_horizontal_de_los_objetos), Convert.ToInt32(resolucion_vertical - AltoPanelMensajesMaximaResolucion));
+                panelPrincipal.SetBounds(panelIconos.Width, 0, (int)(AnchoPanelImagenPrincipal * Factor_escala_horizontal_de_los_objetos), Convert.ToInt32(resolucion_vertical - AltoPanelMensajesMaximaResolucion));
 
-                panelPrevias.SetBounds(panelIconos.Width + panelPrincipal.Width, 0, (int)(AnchoPanelPrevisualizadorImagenesTresColores * Factor_escala_horizontal_de_los_objetos), (int)(AltoPanelPrevisualizadorImagenesTresColores * Factor_escala_vertical_de_los_objetos));
+                panelPrevias.SetBounds(panelIconos.Width + panelPrincipal.Width, 0, (int)(AnchoPanelPrevisualizadorImagenes * Factor_escala_horizontal_de_los_objetos), (int)(AltoPanelPrevisualizadorImagenes * Factor_escala_vertical_de_los_objetos));
 
-                pictureBoxPrevia1.SetBounds(0, AltoMensajesInferioresTresColores,
-                                (int)(AnchoPrevisualizadorImagenesTresColores * Factor_escala_horizontal_de_los_objetos), (int)(AltoPrevisualizadorImagenesTresColores * Factor_escala_vertical_de_los_objetos));
+                pictureBoxPrevia1.SetBounds(0, AltoMensajesInferiores,
+                                (int)(AnchoPrevisualizadorImagenes * Factor_escala_horizontal_de_los_objetos), (int)(AltoPrevisualizadorImagenes * Factor_escala_vertical_de_los_objetos));
 
                 pictureBoxPrevia2.SetBounds(0, pictureBoxPrevia1.Location.Y + pictureBoxPrevia1.Height, pictureBoxPrevia1.Width, pictureBoxPrevia1.Height);
 
@@ -141,79 +141,79 @@ namespace DicView
 
                 ventana_gamma.SetBounds(panelPrincipal.Location.X, panelPrincipal.Location.Y + (panelPrincipal.Height - ventana_gamma.Height), ventana_gamma.Width, ventana_gamma.Height);
 
-                buttonAbrir.SetBounds((int)AnchoResetearTresColores, (int)AltoResetearTresColores,
+                buttonAbrir.SetBounds((int)AnchoResetear, (int)AltoResetear,
                                 (int)(buttonAbrir.Width * Factor_escala_horizontal_de_los_objetos), buttonAbrir.Height);
 
-                buttonInfoDicom.SetBounds((int)AnchoResetearTresColores, (int)AltoResetearTresColores + buttonAbrir.Height + 5,
+                buttonInfoDicom.SetBounds((int)AnchoResetear, (int)AltoResetear + buttonAbrir.Height + 5,
                                 (int)(buttonInfoDicom.Width * Factor_escala_horizontal_de_los_objetos), buttonInfoDicom.Height);
 
 
-                buttonInfoTexto.SetBounds((int)AnchoResetearTresColores, buttonInfoDicom.Location.Y + buttonInfoDicom.Height + 5,
+                buttonInfoTexto.SetBounds((int)AnchoResetear, buttonInfoDicom.Location.Y + buttonInfoDicom.Height + 5,
                                (int)(buttonInfoTexto.Width * Factor_escala_horizontal_de_los_objetos), buttonInfoTexto.Height);
 
-                checkBoxRealceContraste.SetBounds((int)AnchoResetearTresColores, buttonInfoTexto.Location.Y + buttonInfoTexto.Height + 5,
+                checkBoxRealceContraste.SetBounds((int)AnchoResetear, buttonInfoTexto.Location.Y + buttonInfoTexto.Height + 5,
                                (int)(checkBoxRealceContraste.Width * Factor_escala_horizontal_de_los_objetos), checkBoxRealceContraste.Height);
 
-                checkBoxFiltro.SetBounds((int)AnchoResetearTresColores, checkBoxRealceContraste.Location.Y + checkBoxRealceContraste.Height + 5,
+                checkBoxFiltro.SetBounds((int)AnchoResetear, checkBoxRealceContraste.Location.Y + checkBoxRealceContraste.Height + 5,
                                (int)(checkBoxFiltro.Width * Factor_escala_horizontal_de_los_objetos), checkBoxFiltro.Height);
 
                 Font font2 = new Font("Sans Serif", (int)(checkBoxFiltro.Font.Size * Factor_escala_horizontal_de_los_objetos), FontStyle.Bold);//tamaño letra
 
                 checkBoxFiltro.Font = font2;
 
-                buttonRestaurar.SetBounds((int)AnchoResetearTresColores, checkBoxFiltro.Location.Y + checkBoxFiltro.Height + 5,
+                buttonRestaurar.SetBounds((int)AnchoResetear, checkBoxFiltro.Location.Y + checkBoxFiltro.Height + 5,
                                 (int)(buttonRestaurar.Width * Factor_escala_horizontal_de_los_objetos), buttonRestaurar.Height);
 
-                checkBoxSUB.SetBounds((int)AnchoResetearTresColores, buttonRestaurar.Location.Y + buttonRestaurar.Height + 5,
+                checkBoxSUB.SetBounds((int)AnchoResetear, buttonRestaurar.Location.Y + buttonRestaurar.Height + 5,
                                 (int)(checkBoxSUB.Width * Factor_escala_horizontal_de_los_objetos), checkBoxSUB.Height);
 
                 Font font3 = new Font("Sans Serif", (int)(checkBoxSUB.Font.Size * Factor_escala_horizontal_de_los_objetos), FontStyle.Bold);//tamaño letra
 
                 checkBoxSUB.Font = font3;
 
-                buttonMascara.SetBounds((int)AnchoResetearTresColores, checkBoxSUB.Location.Y + checkBoxSUB.Height + 5,
+                buttonMascara.SetBounds((int)AnchoResetear, checkBoxSUB.Location.Y + checkBoxSUB.Height + 5,
                                 (int)(buttonMascara.Width * Factor_escala_horizontal_de_los_objetos), buttonMascara.Height);
 
                 Font font4 = new Font("Sans Serif", (int)(buttonMascara.Font.Size * Factor_escala_horizontal_de_los_objetos), FontStyle.Bold);//tamaño letra
 
                 buttonMascara.Font = font4;
 
-                buttonMediciones.SetBounds((int)AnchoResetearTresColores, buttonMascara.Location.Y + buttonMascara.Height + 5,
+                buttonMediciones.SetBounds((int)AnchoResetear, buttonMascara.Location.Y + buttonMascara.Height + 5,
                                 (int)(buttonMediciones.Width * Factor_escala_horizontal_de_los_objetos), buttonMediciones.Height);
 
-                buttonGuardar.SetBounds((int)AnchoResetearTresColores, buttonMediciones.Location.Y + buttonMediciones.Height + 5,
+                buttonGuardar.SetBounds((int)AnchoResetear, buttonMediciones.Location.Y + buttonMediciones.Height + 5,
                                 (int)(buttonGuardar.Width * Factor_escala_horizontal_de_los_objetos), buttonGuardar.Height);
 
-                buttonImprimir.SetBounds((int)AnchoResetearTresColores, buttonGuardar.Location.Y + buttonGuardar.Height + 5,
+                buttonImprimir.SetBounds((int)AnchoResetear, buttonGuardar.Location.Y + buttonGuardar.Height + 5,
                                 (int)(buttonImprimir.Width * Factor_escala_horizontal_de_los_objetos), buttonImprimir.Height);
 
-                buttonAcercaDe.SetBounds((int)AnchoResetearTresColores, buttonImprimir.Location.Y + buttonImprimir.Height + 5,
+                buttonAcercaDe.SetBounds((int)AnchoResetear, buttonImprimir.Location.Y + buttonImprimir.Height + 5,
                                (int)(buttonAcercaDe.Width * Factor_escala_horizontal_de_los_objetos), buttonAcercaDe.Height);
 
-                buttonSalir.SetBounds((int)AnchoResetearTresColores, buttonAcercaDe.Location.Y + buttonAcercaDe.Height + 5,
+                buttonSalir.SetBounds((int)AnchoResetear, buttonAcercaDe.Location.Y + buttonAcercaDe.Height + 5,
                                 (int)(buttonSalir.Width * Factor_escala_horizontal_de_los_objetos), buttonSalir.Height);
 
-                buttonRetroceso.SetBounds((int)AnchoSaltarTresColores, (int)AltoSaltarTresColores,
+                buttonRetroceso.SetBounds((int)AnchoSaltar, (int)AltoSaltar,
                                 buttonRetroceso.Width, buttonRetroceso.Height);
 
-                buttonRetrocesoPasoAPaso.SetBounds(buttonRetroceso.Location.X + buttonRetroceso.Width + 5, (int)AltoSaltarTresColores,
+                buttonRetrocesoPasoAPaso.SetBounds(buttonRetroceso.Location.X + buttonRetroceso.Width + 5, (int)AltoSaltar,
                                 buttonRetrocesoPasoAPaso.Width, buttonRetrocesoPasoAPaso.Height);
 
-                buttonParar.SetBounds(buttonRetrocesoPasoAPaso.Location.X + buttonRetrocesoPasoAPaso.Width + 5, (int)AltoSaltarTresColores,
+                buttonParar.SetBounds(buttonRetrocesoPasoAPaso.Location.X + buttonRetrocesoPasoAPaso.Width + 5, (int)AltoSaltar,
                                buttonParar.Width, buttonParar.Height);
 
-                buttonAvancePasoAPaso.SetBounds(buttonParar.Location.X + buttonParar.Width + 5, (int)AltoSaltarTresColores,
+                buttonAvancePasoAPaso.SetBounds(buttonParar.Location.X + buttonParar.Width + 5, (int)AltoSaltar,
                                buttonAvancePasoAPaso.Width, buttonAvancePasoAPaso.Height);
 
-                buttonAvance.SetBounds(buttonAvancePasoAPaso.Location.X + buttonAvancePasoAPaso.Width + 5, (int)AltoSaltarTresColores,
+                buttonAvance.SetBounds(buttonAvancePasoAPaso.Location.X + buttonAvancePasoAPaso.Width + 5, (int)AltoSaltar,
                                buttonAvance.Width, buttonAvance.Height);
 
-                trackBarVelocidad.SetBounds(buttonAvance.Location.X + buttonAvance.Width + 5, (int)AltoSaltarTresColores,
-                               (int)(FactorTrackBarVelocidad_Y_TrackBarVideoTresColores * trackBarVelocidad.Width * Factor_escala_horizontal_de_los_objetos), trackBarVelocidad.Height);
+                trackBarVelocidad.SetBounds(buttonAvance.Location.X + buttonAvance.Width + 5, (int)AltoSaltar,
+                               (int)(FactorTrackBarVelocidad_Y_TrackBarVideo * trackBarVelocidad.Width * Factor_escala_horizontal_de_los_objetos), trackBarVelocidad.Height);
 
-                buttonElementoAnterior.SetBounds(0, (int)(panelPrincipal.Height - buttonElementoAnterior.Height) / 2, buttonElementoAnterior.Width, buttonElementoAnterior.Height);
+                buttonElementoAnterior.SetBounds(0, (panelPrincipal.Height - buttonElementoAnterior.Height) / 2, buttonElementoAnterior.Width, buttonElementoAnterior.Height);
 
-                buttonElementoSiguiente.SetBounds(panelPrincipal.Width - buttonElementoSiguiente.Width, (int)(panelPrincipal.Height - buttonElementoSiguiente.Height) / 2,
+                buttonElementoSiguiente.SetBounds(panelPrincipal.Width - buttonElementoSiguiente.Width, (panelPrincipal.Height - buttonElementoSiguiente.Height) / 2,
                                 buttonElementoSiguiente.Width, buttonElementoSiguiente.Height);
 
                 Font font = new Font("Sans Serif", (int)(label2.Font.Size * Factor_escala_vertical_de_los_objetos));//tamaño letra
@@ -232,7 +232,7 @@ namespace DicView
                 Font font5 = new Font("Sans Serif", (int)(labelMensaje.Font.Size * Factor_escala_horizontal_de_los_objetos));//tamaño letra
                 labelMensaje2.Font = new Font(font5, FontStyle.Italic);//algunas letras en cursiva.
 
-                labelMensaje2.SetBounds((int)AnchoProgresoTresColores, 24,
+                labelMensaje2.SetBounds((int)AnchoProgreso, 24,
                                 (int)(labelMensaje.Width * Factor_escala_horizontal_de_los_objetos), labelMensaje.Height);
 
                 labelMensaje2.Text = "";
@@ -284,48 +284,47 @@ namespace DicView
                 ///////////////// Organización de los paneles ///////////////////////////
                 /////////////////////////////////////////////////////////////////////////
 
-                double AltoPanelConBotonesTresColores = 56;// ultimos cálculos
+                double AltoPanelConBotones = 56;// ultimos cálculos
 
                 double AnchoPanelConBotonesResBase = 1040;
 
-                double AnchoPanelPrevisualizadorImagenesTresColores = 140;
+                double AnchoPanelPrevisualizadorImagenes = 140;
 
                 /////////////////////////////////////////////////////////////////////////
-                double AltoResetearTresColores = 1;
-                double AnchoResetearTresColores = 10;
-                /////////////////////////////////////////////////////////////////////////
-
-                /////////////////////////////////////////////////////////////////////////
-                double Ancho = 400;
-                double Alto = 22;
-                double AltoSaltarTresColores = Alto;
+                double AltoResetear = 1;
+                double AnchoResetear = 10;
                 /////////////////////////////////////////////////////////////////////////
 
                 /////////////////////////////////////////////////////////////////////////
-                double AnchoProgresoTresColores = 650 * Factor_escala_horizontal_de_los_objetos;
+                double AnchoSaltar = 400;
+                double AltoSaltar = 22;
                 /////////////////////////////////////////////////////////////////////////
 
-                double AnchoPrevisualizadorImagenesTresColores = 140;
+                /////////////////////////////////////////////////////////////////////////
+                double AnchoProgreso = 650 * Factor_escala_horizontal_de_los_objetos;
+                /////////////////////////////////////////////////////////////////////////
 
-                double AltoPrevisualizadorImagenesTresColores = 112;
+                double AnchoPrevisualizadorImagenes = 140;
+
+                double AltoPrevisualizadorImagenes = 112;
 
                 // Altura de los mensajes inferiores.
-                int AltoMensajesInferioresTresColores = (int)(50 * Factor_escala_vertical_de_los_objetos);
+                int AltoMensajesInferiores = (int)(50 * Factor_escala_vertical_de_los_objetos);
 
                 panelIconos.SetBounds(0, 0, (int)(AnchoPanelIconosResBase * Factor_escala_horizontal_de_los_objetos), (int)(AltoPanelIconosResBase * Factor_escala_vertical_de_los_objetos));
 
-                panelMensaje.SetBounds(panelIconos.Width, Convert.ToInt32(resolucion_vertical) - Convert.ToInt32(AltoPanelConBotonesTresColores),
+                panelMensaje.SetBounds(panelIconos.Width, Convert.ToInt32(resolucion_vertical) - Convert.ToInt32(AltoPanelConBotones),
                                 (int)(AnchoPanelConBotonesResBase * Factor_escala_horizontal_de_los_objetos),
-                                Convert.ToInt32(AltoPanelConBotonesTresColores));
+                                Convert.ToInt32(AltoPanelConBotones));
 
                 panelPrincipal.SetBounds(panelIconos.Width, 0, (int)(AnchoPanelConBotonesResBase * Factor_escala_horizontal_de_los_objetos),
-                                Convert.ToInt32(resolucion_vertical - AltoPanelConBotonesTresColores));
+                                Convert.ToInt32(resolucion_vertical - AltoPanelConBotones));
 
-                panelPrevias.SetBounds(panelIconos.Width + panelPrincipal.Width, 0, (int)(AnchoPanelPrevisualizadorImagenesTresColores * Factor_escala_horizontal_de_los_objetos),
+                panelPrevias.SetBounds(panelIconos.Width + panelPrincipal.Width, 0, (int)(AnchoPanelPrevisualizadorImagenes * Factor_escala_horizontal_de_los_objetos),
                                 (int)(AltoPanelIconosResBase * Factor_escala_vertical_de_los_objetos));
 
-                pictureBoxPrevia1.SetBounds(0, AltoMensajesInferioresTresColores, (int)(AnchoPrevisualizadorImagenesTresColores * Factor_escala_horizontal_de_los_objetos),
-                                (int)(AltoPrevisualizadorImagenesTresColores * Factor_escala_vertical_de_los_objetos));
+                pictureBoxPrevia1.SetBounds(0, AltoMensajesInferiores, (int)(AnchoPrevisualizadorImagenes * Factor_escala_horizontal_de_los_objetos),
+                                (int)(AltoPrevisualizadorImagenes * Factor_escala_vertical_de_los_objetos));
 
                 pictureBoxPrevia2.SetBounds(0, pictureBoxPrevia1.Location.Y + pictureBoxPrevia1.Height, pictureBoxPrevia1.Width, pictureBoxPrevia1.Height);
 
@@ -361,23 +360,23 @@ namespace DicView
 
                 ventana_gamma.SetBounds(panelPrincipal.Location.X, panelPrincipal.Location.Y + (panelPrincipal.Height - ventana_gamma.Height), ventana_gamma.Width, ventana_gamma.Height);
 
-                buttonAbrir.SetBounds((int)(AnchoResetearTresColores * Factor_escala_horizontal_de_los_objetos), (int)(AltoResetearTresColores * Factor_escala_vertical_de_los_objetos),
+                buttonAbrir.SetBounds((int)(AnchoResetear * Factor_escala_horizontal_de_los_objetos), (int)(AltoResetear * Factor_escala_vertical_de_los_objetos),
                                 (int)(buttonAbrir.Width * Factor_escala_horizontal_de_los_objetos), buttonAbrir.Height);
 
-                buttonInfoDicom.SetBounds((int)(AnchoResetearTresColores * Factor_escala_horizontal_de_los_objetos),
-                                (int)(AltoResetearTresColores * Factor_escala_vertical_de_los_objetos) + buttonAbrir.Height + 5,
+                buttonInfoDicom.SetBounds((int)(AnchoResetear * Factor_escala_horizontal_de_los_objetos),
+                                (int)(AltoResetear * Factor_escala_vertical_de_los_objetos) + buttonAbrir.Height + 5,
                                 (int)(buttonInfoDicom.Width * Factor_escala_horizontal_de_los_objetos), buttonInfoDicom.Height);
 
 
-                buttonInfoTexto.SetBounds((int)(AnchoResetearTresColores * Factor_escala_horizontal_de_los_objetos),
+                buttonInfoTexto.SetBounds((int)(AnchoResetear * Factor_escala_horizontal_de_los_objetos),
                                 buttonInfoDicom.Location.Y + buttonInfoDicom.Height + 5,
                                 (int)(buttonInfoTexto.Width * Factor_escala_horizontal_de_los_objetos), buttonInfoTexto.Height);
 
-                checkBoxRealceContraste.SetBounds((int)(AnchoResetearTresColores * Factor_escala_horizontal_de_los_objetos),
+                checkBoxRealceContraste.SetBounds((int)(AnchoResetear * Factor_escala_horizontal_de_los_objetos),
                                 buttonInfoTexto.Location.Y + buttonInfoTexto.Height + 5,
                                 (int)(checkBoxRealceContraste.Width * Factor_escala_horizontal_de_los_objetos), checkBoxRealceContraste.Height);
 
-                checkBoxFiltro.SetBounds((int)(AnchoResetearTresColores * Factor_escala_horizontal_de_los_objetos),
+                checkBoxFiltro.SetBounds((int)(AnchoResetear * Factor_escala_horizontal_de_los_objetos),
                                 checkBoxRealceContraste.Location.Y + checkBoxRealceContraste.Height + 5,
                                 (int)(checkBoxFiltro.Width * Factor_escala_horizontal_de_los_objetos), checkBoxFiltro.Height);
 
@@ -385,11 +384,11 @@ namespace DicView
 
                 checkBoxFiltro.Font = font2;
 
-                buttonRestaurar.SetBounds((int)(AnchoResetearTresColores * Factor_escala_horizontal_de_los_objetos),
+                buttonRestaurar.SetBounds((int)(AnchoResetear * Factor_escala_horizontal_de_los_objetos),
                                 checkBoxFiltro.Location.Y + checkBoxFiltro.Height + 5,
                                 (int)(buttonRestaurar.Width * Factor_escala_horizontal_de_los_objetos), buttonRestaurar.Height);
 
-                checkBoxSUB.SetBounds((int)(AnchoResetearTresColores * Factor_escala_horizontal_de_los_objetos),
+                checkBoxSUB.SetBounds((int)(AnchoResetear * Factor_escala_horizontal_de_los_objetos),
                                 buttonRestaurar.Location.Y + buttonRestaurar.Height + 5,
                                 (int)(checkBoxSUB.Width * Factor_escala_horizontal_de_los_objetos), checkBoxSUB.Height);
 
@@ -397,7 +396,7 @@ namespace DicView
 
                 checkBoxSUB.Font = font3;
 
-                buttonMascara.SetBounds((int)(AnchoResetearTresColores * Factor_escala_horizontal_de_los_objetos),
+                buttonMascara.SetBounds((int)(AnchoResetear * Factor_escala_horizontal_de_los_objetos),
                                 checkBoxSUB.Location.Y + checkBoxSUB.Height + 5,
                                 (int)(buttonMascara.Width * Factor_escala_horizontal_de_los_objetos), buttonMascara.Height);
 
@@ -405,44 +404,44 @@ namespace DicView
 
                 buttonMascara.Font = font4;
 
-                buttonMediciones.SetBounds((int)(AnchoResetearTresColores * Factor_escala_horizontal_de_los_objetos), buttonMascara.Location.Y + buttonMascara.Height + 5,
+                buttonMediciones.SetBounds((int)(AnchoResetear * Factor_escala_horizontal_de_los_objetos), buttonMascara.Location.Y + buttonMascara.Height + 5,
                                 (int)(buttonMediciones.Width * Factor_escala_horizontal_de_los_objetos), buttonMediciones.Height);
 
-                buttonGuardar.SetBounds((int)(AnchoResetearTresColores * Factor_escala_horizontal_de_los_objetos), buttonMediciones.Location.Y + buttonMediciones.Height + 5,
+                buttonGuardar.SetBounds((int)(AnchoResetear * Factor_escala_horizontal_de_los_objetos), buttonMediciones.Location.Y + buttonMediciones.Height + 5,
                                 (int)(buttonGuardar.Width * Factor_escala_horizontal_de_los_objetos), buttonGuardar.Height);
 
-                buttonImprimir.SetBounds((int)(AnchoResetearTresColores * Factor_escala_horizontal_de_los_objetos), buttonGuardar.Location.Y + buttonGuardar.Height + 5,
+                buttonImprimir.SetBounds((int)(AnchoResetear * Factor_escala_horizontal_de_los_objetos), buttonGuardar.Location.Y + buttonGuardar.Height + 5,
                                 (int)(buttonImprimir.Width * Factor_escala_horizontal_de_los_objetos), buttonImprimir.Height);
 
-                buttonAcercaDe.SetBounds((int)(AnchoResetearTresColores * Factor_escala_horizontal_de_los_objetos),
+                buttonAcercaDe.SetBounds((int)(AnchoResetear * Factor_escala_horizontal_de_los_objetos),
                                 buttonImprimir.Location.Y + buttonImprimir.Height + 5,
                                 (int)(buttonAcercaDe.Width * Factor_escala_horizontal_de_los_objetos), buttonAcercaDe.Height);
 
-                buttonSalir.SetBounds((int)(AnchoResetearTresColores * Factor_escala_horizontal_de_los_objetos),
+                buttonSalir.SetBounds((int)(AnchoResetear * Factor_escala_horizontal_de_los_objetos),
                                 buttonAcercaDe.Location.Y + buttonAcercaDe.Height + 5,
                                 (int)(buttonSalir.Width * Factor_escala_horizontal_de_los_objetos), buttonSalir.Height);
 
-                buttonRetroceso.SetBounds((int)(Ancho * Factor_escala_horizontal_de_los_objetos), (int)(AltoSaltarTresColores),
+                buttonRetroceso.SetBounds((int)(AnchoSaltar * Factor_escala_horizontal_de_los_objetos), (int)(AltoSaltar),
                                 buttonRetroceso.Width, buttonRetroceso.Height);
 
-                buttonRetrocesoPasoAPaso.SetBounds(buttonRetroceso.Location.X + buttonRetroceso.Width + 5, (int)(AltoSaltarTresColores),
+                buttonRetrocesoPasoAPaso.SetBounds(buttonRetroceso.Location.X + buttonRetroceso.Width + 5, (int)(AltoSaltar),
                                 buttonRetrocesoPasoAPaso.Width, buttonRetrocesoPasoAPaso.Height);
 
-                buttonParar.SetBounds(buttonRetrocesoPasoAPaso.Location.X + buttonRetrocesoPasoAPaso.Width + 5, (int)(AltoSaltarTresColores),
+                buttonParar.SetBounds(buttonRetrocesoPasoAPaso.Location.X + buttonRetrocesoPasoAPaso.Width + 5, (int)(AltoSaltar),
                                buttonParar.Width, buttonParar.Height);
 
-                buttonAvancePasoAPaso.SetBounds(buttonParar.Location.X + buttonParar.Width + 5, (int)(AltoSaltarTresColores),
+                buttonAvancePasoAPaso.SetBounds(buttonParar.Location.X + buttonParar.Width + 5, (int)(AltoSaltar),
                                buttonAvancePasoAPaso.Width, buttonAvancePasoAPaso.Height);
 
-                buttonAvance.SetBounds(buttonAvancePasoAPaso.Location.X + buttonAvancePasoAPaso.Width + 5, (int)(AltoSaltarTresColores),
+                buttonAvance.SetBounds(buttonAvancePasoAPaso.Location.X + buttonAvancePasoAPaso.Width + 5, (int)(AltoSaltar),
                                buttonAvance.Width, buttonAvance.Height);
 
-                trackBarVelocidad.SetBounds(buttonAvance.Location.X + buttonAvance.Width + 5, (int)(AltoSaltarTresColores),
+                trackBarVelocidad.SetBounds(buttonAvance.Location.X + buttonAvance.Width + 5, (int)(AltoSaltar),
                                (int)(trackBarVelocidad.Width * Factor_escala_horizontal_de_los_objetos), trackBarVelocidad.Height);
 
-                buttonElementoAnterior.SetBounds(0, (int)(panelPrincipal.Height - buttonElementoAnterior.Height) / 2, buttonElementoAnterior.Width, buttonElementoAnterior.Height);
+                buttonElementoAnterior.SetBounds(0, (panelPrincipal.Height - buttonElementoAnterior.Height) / 2, buttonElementoAnterior.Width, buttonElementoAnterior.Height);
 
-                buttonElementoSiguiente.SetBounds(panelPrincipal.Width - buttonElementoSiguiente.Width, (int)(panelPrincipal.Height - buttonElementoSiguiente.Height) / 2,
+                buttonElementoSiguiente.SetBounds(panelPrincipal.Width - buttonElementoSiguiente.Width, (panelPrincipal.Height - buttonElementoSiguiente.Height) / 2,
                                 buttonElementoSiguiente.Width, buttonElementoSiguiente.Height);
 
                 Font font = new Font("Sans Serif", (int)(8 * Factor_escala_vertical_de_los_objetos));//tamaño letra
@@ -450,7 +449,7 @@ namespace DicView
 
                 label2.SetBounds(0, 0, label2.Width, label2.Height);
 
-                Font font1 = new Font("Sans Serif", (int)(comboBoxModoTrabajo.Font.Size * (resolucion_vertical / 1024)));//tamaño letra
+                Font font1 = new Font("Sans Serif", (int)(comboBoxModoTrabajo.Font.Size * Factor_escala_vertical_de_los_objetos));//tamaño letra
                 comboBoxModoTrabajo.Font = new Font(font1, FontStyle.Bold);//algunas letras en negrita.
 
                 comboBoxModoTrabajo.SetBounds(0, label2.Height + (int)(5 * Factor_escala_vertical_de_los_objetos), comboBoxModoTrabajo.Width,
@@ -459,7 +458,7 @@ namespace DicView
                 Font font5 = new Font("Sans Serif", (int)(12 * Factor_escala_horizontal_de_los_objetos));//tamaño letra
                 labelMensaje2.Font = new Font(font5, FontStyle.Italic);//algunas letras en cursiva.
 
-                labelMensaje2.SetBounds((int)AnchoProgresoTresColores, 24,
+                labelMensaje2.SetBounds((int)AnchoProgreso, 24,
                                 (int)(labelMensaje.Width * Factor_escala_horizontal_de_los_objetos), labelMensaje.Height);
 
                 labelMensaje2.Text = "";
@@ -509,48 +508,47 @@ namespace DicView
                 ///////////////// Organización de los paneles ///////////////////////////
                 /////////////////////////////////////////////////////////////////////////
 
-                double AltoPanelConBotonesTresColores = 56;// ultimos cálculos
+                double AltoPanelConBotones = 56;// ultimos cálculos
 
                 double AnchoPanelConBotonesResBase = 812;
 
-                double AnchoPanelPrevisualizadorImagenesTresColores = 112;
+                double AnchoPanelPrevisualizadorImagenes = 112;
 
                 /////////////////////////////////////////////////////////////////////////
-                double AltoResetearTresColores = 1;
-                double AnchoResetearTresColores = 10;
-                /////////////////////////////////////////////////////////////////////////
-
-                /////////////////////////////////////////////////////////////////////////
-                double Ancho = 250;
-                double Alto = 22;
-                double AltoSaltarTresColores = Alto;
+                double AltoResetear = 1;
+                double AnchoResetear = 10;
                 /////////////////////////////////////////////////////////////////////////
 
                 /////////////////////////////////////////////////////////////////////////
-                double AnchoProgresoTresColores = 550 * Factor_escala_horizontal_de_los_objetos;
+                double AnchoSaltar = 250;
+                double AltoSaltar = 22;
                 /////////////////////////////////////////////////////////////////////////
 
-                double AnchoPrevisualizadorImagenesTresColores = 112;
+                /////////////////////////////////////////////////////////////////////////
+                double AnchoProgreso = 550 * Factor_escala_horizontal_de_los_objetos;
+                /////////////////////////////////////////////////////////////////////////
 
-                double AltoPrevisualizadorImagenesTresColores = 90;
+                double AnchoPrevisualizadorImagenes = 112;
+
+                double AltoPrevisualizadorImagenes = 90;
 
                 // Altura de los mensajes inferiores.
-                int AltoMensajesInferioresTresColores = (int)(50 * Factor_escala_vertical_de_los_objetos);
+                int AltoMensajesInferiores = (int)(50 * Factor_escala_vertical_de_los_objetos);
 
                 panelIconos.SetBounds(0, 0, (int)(AnchoPanelIconosResBase * Factor_escala_horizontal_de_los_objetos), (int)(AltoPanelIconosResBase * Factor_escala_vertical_de_los_objetos));
 
-                panelMensaje.SetBounds(panelIconos.Width, (int)resolucion_vertical - (int)AltoPanelConBotonesTresColores,
+                panelMensaje.SetBounds(panelIconos.Width, (int)resolucion_vertical - (int)AltoPanelConBotones,
                                 (int)(AnchoPanelConBotonesResBase * Factor_escala_horizontal_de_los_objetos),
-                                (int)(AltoPanelConBotonesTresColores));
+                                (int)(AltoPanelConBotones));
 
                 panelPrincipal.SetBounds(panelIconos.Width, 0, (int)(AnchoPanelConBotonesResBase * Factor_escala_horizontal_de_los_objetos),
-                                Convert.ToInt32(resolucion_vertical - AltoPanelConBotonesTresColores));
+                                Convert.ToInt32(resolucion_vertical - AltoPanelConBotones));
 
-                panelPrevias.SetBounds(panelIconos.Width + panelPrincipal.Width, 0, (int)(AnchoPanelPrevisualizadorImagenesTresColores * Factor_escala_horizontal_de_los_objetos),
+                panelPrevias.SetBounds(panelIconos.Width + panelPrincipal.Width, 0, (int)(AnchoPanelPrevisualizadorImagenes * Factor_escala_horizontal_de_los_objetos),
                                 (int)(AltoPanelIconosResBase * Factor_escala_vertical_de_los_objetos));
 
-                pictureBoxPrevia1.SetBounds(0, AltoMensajesInferioresTresColores, (int)(AnchoPrevisualizadorImagenesTresColores * Factor_escala_horizontal_de_los_objetos),
-                                (int)(AltoPrevisualizadorImagenesTresColores * Factor_escala_vertical_de_los_objetos));
+                pictureBoxPrevia1.SetBounds(0, AltoMensajesInferiores, (int)(AnchoPrevisualizadorImagenes * Factor_escala_horizontal_de_los_objetos),
+                                (int)(AltoPrevisualizadorImagenes * Factor_escala_vertical_de_los_objetos));
 
                 pictureBoxPrevia2.SetBounds(0, pictureBoxPrevia1.Location.Y + pictureBoxPrevia1.Height, pictureBoxPrevia1.Width, pictureBoxPrevia1.Height);
 
@@ -586,41 +584,41 @@ namespace DicView
 
                 ventana_gamma.SetBounds(panelPrincipal.Location.X, panelPrincipal.Location.Y + (panelPrincipal.Height - ventana_gamma.Height), ventana_gamma.Width, ventana_gamma.Height);
 
-                buttonAbrir.SetBounds((int)(AnchoResetearTresColores * Factor_escala_horizontal_de_los_objetos), (int)(AltoResetearTresColores * Factor_escala_vertical_de_los_objetos),
+                buttonAbrir.SetBounds((int)(AnchoResetear * Factor_escala_horizontal_de_los_objetos), (int)(AltoResetear * Factor_escala_vertical_de_los_objetos),
                                 (int)(buttonAbrir.Width * Factor_escala_horizontal_de_los_objetos), buttonAbrir.Height);
 
-                buttonInfoDicom.SetBounds((int)(AnchoResetearTresColores * Factor_escala_horizontal_de_los_objetos),
-                                (int)(AltoResetearTresColores * Factor_escala_vertical_de_los_objetos) + buttonAbrir.Height + 5,
+                buttonInfoDicom.SetBounds((int)(AnchoResetear * Factor_escala_horizontal_de_los_objetos),
+                                (int)(AltoResetear * Factor_escala_vertical_de_los_objetos) + buttonAbrir.Height + 5,
                                 (int)(buttonInfoDicom.Width * Factor_escala_horizontal_de_los_objetos), buttonInfoDicom.Height);
 
 
-                buttonInfoTexto.SetBounds((int)(AnchoResetearTresColores * Factor_escala_horizontal_de_los_objetos),
+                buttonInfoTexto.SetBounds((int)(AnchoResetear * Factor_escala_horizontal_de_los_objetos),
                                 buttonInfoDicom.Location.Y + buttonInfoDicom.Height + 5,
                                 (int)(buttonInfoTexto.Width * Factor_escala_horizontal_de_los_objetos), buttonInfoTexto.Height);
 
-                checkBoxRealceContraste.SetBounds((int)(AnchoResetearTresColores * Factor_escala_horizontal_de_los_objetos),
+                checkBoxRealceContraste.SetBounds((int)(AnchoResetear * Factor_escala_horizontal_de_los_objetos),
                                 buttonInfoTexto.Location.Y + buttonInfoTexto.Height + 5,
                                 (int)(checkBoxRealceContraste.Width * Factor_escala_horizontal_de_los_objetos), checkBoxRealceContraste.Height);
 
-                checkBoxFiltro.SetBounds((int)(AnchoResetearTresColores * Factor_escala_horizontal_de_los_objetos),
+                checkBoxFiltro.SetBounds((int)(AnchoResetear * Factor_escala_horizontal_de_los_objetos),
                                 checkBoxRealceContraste.Location.Y + checkBoxRealceContraste.Height + 5,
                                 (int)(checkBoxFiltro.Width * Factor_escala_horizontal_de_los_objetos), checkBoxFiltro.Height);
 
                 Font font2 = new Font("Sans Serif", (int)(checkBoxFiltro.Font.Size * Factor_escala_horizontal_de_los_objetos), FontStyle.Bold);//tamaño letra
                 checkBoxFiltro.Font = font2;
 
-                buttonRestaurar.SetBounds((int)(AnchoResetearTresColores * Factor_escala_horizontal_de_los_objetos),
+                buttonRestaurar.SetBounds((int)(AnchoResetear * Factor_escala_horizontal_de_los_objetos),
                                 checkBoxFiltro.Location.Y + checkBoxFiltro.Height + 5,
                                 (int)(buttonRestaurar.Width * Factor_escala_horizontal_de_los_objetos), buttonRestaurar.Height);
 
-                checkBoxSUB.SetBounds((int)(AnchoResetearTresColores * Factor_escala_horizontal_de_los_objetos),
+                checkBoxSUB.SetBounds((int)(AnchoResetear * Factor_escala_horizontal_de_los_objetos),
                                 buttonRestaurar.Location.Y + buttonRestaurar.Height + 5,
                                 (int)(checkBoxSUB.Width * Factor_escala_horizontal_de_los_objetos), checkBoxSUB.Height);
 
                 Font font3 = new Font("Sans Serif", (int)(checkBoxSUB.Font.Size * Factor_escala_horizontal_de_los_objetos), FontStyle.Bold);//tamaño letra
                 checkBoxSUB.Font = font3;
 
-                buttonMascara.SetBounds((int)(AnchoResetearTresColores * Factor_escala_horizontal_de_los_objetos),
+                buttonMascara.SetBounds((int)(AnchoResetear * Factor_escala_horizontal_de_los_objetos),
                                 checkBoxSUB.Location.Y + checkBoxSUB.Height + 5,
                                 (int)(buttonMascara.Width * Factor_escala_horizontal_de_los_objetos), buttonMascara.Height);
 
@@ -628,45 +626,45 @@ namespace DicView
 
                 buttonMascara.Font = font4;
 
-                buttonMediciones.SetBounds((int)(AnchoResetearTresColores * Factor_escala_horizontal_de_los_objetos), buttonMascara.Location.Y + buttonMascara.Height + 5,
+                buttonMediciones.SetBounds((int)(AnchoResetear * Factor_escala_horizontal_de_los_objetos), buttonMascara.Location.Y + buttonMascara.Height + 5,
                                 (int)(buttonMediciones.Width * Factor_escala_horizontal_de_los_objetos), buttonMediciones.Height);
 
 
-                buttonGuardar.SetBounds((int)(AnchoResetearTresColores * Factor_escala_horizontal_de_los_objetos), buttonMediciones.Location.Y + buttonMediciones.Height + 5,
+                buttonGuardar.SetBounds((int)(AnchoResetear * Factor_escala_horizontal_de_los_objetos), buttonMediciones.Location.Y + buttonMediciones.Height + 5,
                                 (int)(buttonGuardar.Width * Factor_escala_horizontal_de_los_objetos), buttonGuardar.Height);
 
-                buttonImprimir.SetBounds((int)(AnchoResetearTresColores * Factor_escala_horizontal_de_los_objetos), buttonGuardar.Location.Y + buttonGuardar.Height + 5,
+                buttonImprimir.SetBounds((int)(AnchoResetear * Factor_escala_horizontal_de_los_objetos), buttonGuardar.Location.Y + buttonGuardar.Height + 5,
                                 (int)(buttonImprimir.Width * Factor_escala_horizontal_de_los_objetos), buttonImprimir.Height);
 
-                buttonAcercaDe.SetBounds((int)(AnchoResetearTresColores * Factor_escala_horizontal_de_los_objetos),
+                buttonAcercaDe.SetBounds((int)(AnchoResetear * Factor_escala_horizontal_de_los_objetos),
                                 buttonImprimir.Location.Y + buttonImprimir.Height + 5,
                                 (int)(buttonAcercaDe.Width * Factor_escala_horizontal_de_los_objetos), buttonAcercaDe.Height);
 
-                buttonSalir.SetBounds((int)(AnchoResetearTresColores * Factor_escala_horizontal_de_los_objetos),
+                buttonSalir.SetBounds((int)(AnchoResetear * Factor_escala_horizontal_de_los_objetos),
                                 buttonAcercaDe.Location.Y + buttonAcercaDe.Height + 5,
                                 (int)(buttonSalir.Width * Factor_escala_horizontal_de_los_objetos), buttonSalir.Height);
 
-                buttonRetroceso.SetBounds((int)(Ancho * Factor_escala_horizontal_de_los_objetos), (int)(AltoSaltarTresColores),
+                buttonRetroceso.SetBounds((int)(AnchoSaltar * Factor_escala_horizontal_de_los_objetos), (int)(AltoSaltar),
                                 buttonRetroceso.Width, buttonRetroceso.Height);
 
-                buttonRetrocesoPasoAPaso.SetBounds(buttonRetroceso.Location.X + buttonRetroceso.Width + 5, (int)(AltoSaltarTresColores),
+                buttonRetrocesoPasoAPaso.SetBounds(buttonRetroceso.Location.X + buttonRetroceso.Width + 5, (int)(AltoSaltar),
                                 buttonRetrocesoPasoAPaso.Width, buttonRetrocesoPasoAPaso.Height);
 
-                buttonParar.SetBounds(buttonRetrocesoPasoAPaso.Location.X + buttonRetrocesoPasoAPaso.Width + 5, (int)(AltoSaltarTresColores),
+                buttonParar.SetBounds(buttonRetrocesoPasoAPaso.Location.X + buttonRetrocesoPasoAPaso.Width + 5, (int)(AltoSaltar),
                                buttonParar.Width, buttonParar.Height);
 
-                buttonAvancePasoAPaso.SetBounds(buttonParar.Location.X + buttonParar.Width + 5, (int)(AltoSaltarTresColores),
+                buttonAvancePasoAPaso.SetBounds(buttonParar.Location.X + buttonParar.Width + 5, (int)(AltoSaltar),
                                buttonAvancePasoAPaso.Width, buttonAvancePasoAPaso.Height);
 
-                buttonAvance.SetBounds(buttonAvancePasoAPaso.Location.X + buttonAvancePasoAPaso.Width + 5, (int)(AltoSaltarTresColores),
+                buttonAvance.SetBounds(buttonAvancePasoAPaso.Location.X + buttonAvancePasoAPaso.Width + 5, (int)(AltoSaltar),
                                buttonAvance.Width, buttonAvance.Height);
 
-                trackBarVelocidad.SetBounds(buttonAvance.Location.X + buttonAvance.Width + 5, (int)(AltoSaltarTresColores),
+                trackBarVelocidad.SetBounds(buttonAvance.Location.X + buttonAvance.Width + 5, (int)(AltoSaltar),
                                (int)(trackBarVelocidad.Width * Factor_escala_horizontal_de_los_objetos), trackBarVelocidad.Height);
 
-                buttonElementoAnterior.SetBounds(0, (int)(panelPrincipal.Height - buttonElementoAnterior.Height) / 2, buttonElementoAnterior.Width, buttonElementoAnterior.Height);
+                buttonElementoAnterior.SetBounds(0, (panelPrincipal.Height - buttonElementoAnterior.Height) / 2, buttonElementoAnterior.Width, buttonElementoAnterior.Height);
 
-                buttonElementoSiguiente.SetBounds(panelPrincipal.Width - buttonElementoSiguiente.Width, (int)(panelPrincipal.Height - buttonElementoSiguiente.Height) / 2,
+                buttonElementoSiguiente.SetBounds(panelPrincipal.Width - buttonElementoSiguiente.Width, (panelPrincipal.Height - buttonElementoSiguiente.Height) / 2,
                                 buttonElementoSiguiente.Width, buttonElementoSiguiente.Height);
 
                 Font font = new Font("Sans Serif", (int)(7 * Factor_escala_vertical_de_los_objetos));//tamaño letra
@@ -683,7 +681,7 @@ namespace DicView
                 Font font5 = new Font("Sans Serif", (int)(8 * Factor_escala_horizontal_de_los_objetos));//tamaño letra
                 labelMensaje2.Font = new Font(font5, FontStyle.Italic);//algunas letras en cursiva.
 
-                labelMensaje2.SetBounds((int)AnchoProgresoTresColores, 24,
+                labelMensaje2.SetBounds((int)AnchoProgreso, 24,
                                 (int)(labelMensaje.Width * Factor_escala_horizontal_de_los_objetos), labelMensaje.Height);
 
                 labelMensaje2.Text = "";
