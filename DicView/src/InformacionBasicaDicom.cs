@@ -87,7 +87,7 @@ namespace DicView
             this.textBoxNombrePaciente.Text = dato;
         }
 
-        public void SetAccesNumber(string dato)
+        public void SetNumeroAcceso(string dato)
         {
             if (dato.Equals(""))
             {
@@ -391,32 +391,32 @@ namespace DicView
             this.AutoScaleDimensions = new SizeF(6f, 13f);
             this.AutoScaleMode = AutoScaleMode.Font;
             this.ClientSize = new Size(401, 374);
-            this.Controls.Add((Control)this.label12);
-            this.Controls.Add((Control)this.textBoxIDPaciente);
-            this.Controls.Add((Control)this.textBoxFechaEstudio);
-            this.Controls.Add((Control)this.textBoxFechaNacimiento);
-            this.Controls.Add((Control)this.textBoxFabricante);
-            this.Controls.Add((Control)this.label11);
-            this.Controls.Add((Control)this.textBoxEquipamiento);
-            this.Controls.Add((Control)this.label10);
-            this.Controls.Add((Control)this.textBoxSexo);
-            this.Controls.Add((Control)this.label9);
-            this.Controls.Add((Control)this.buttonCancelar);
-            this.Controls.Add((Control)this.buttonAceptar);
-            this.Controls.Add((Control)this.label8);
-            this.Controls.Add((Control)this.label7);
-            this.Controls.Add((Control)this.textBoxDescripcionEstudio);
-            this.Controls.Add((Control)this.textBoxNombreDelDoctor);
-            this.Controls.Add((Control)this.label6);
-            this.Controls.Add((Control)this.label5);
-            this.Controls.Add((Control)this.textBoxNombreDelInstituto);
-            this.Controls.Add((Control)this.label4);
-            this.Controls.Add((Control)this.textBoxNumeroSerie);
-            this.Controls.Add((Control)this.label3);
-            this.Controls.Add((Control)this.textBoxNumeroEstudio);
-            this.Controls.Add((Control)this.textBoxNombrePaciente);
-            this.Controls.Add((Control)this.label2);
-            this.Controls.Add((Control)this.label1);
+            this.Controls.Add(this.label12);
+            this.Controls.Add(this.textBoxIDPaciente);
+            this.Controls.Add(this.textBoxFechaEstudio);
+            this.Controls.Add(this.textBoxFechaNacimiento);
+            this.Controls.Add(this.textBoxFabricante);
+            this.Controls.Add(this.label11);
+            this.Controls.Add(this.textBoxEquipamiento);
+            this.Controls.Add(this.label10);
+            this.Controls.Add(this.textBoxSexo);
+            this.Controls.Add(this.label9);
+            this.Controls.Add(this.buttonCancelar);
+            this.Controls.Add(this.buttonAceptar);
+            this.Controls.Add(this.label8);
+            this.Controls.Add(this.label7);
+            this.Controls.Add(this.textBoxDescripcionEstudio);
+            this.Controls.Add(this.textBoxNombreDelDoctor);
+            this.Controls.Add(this.label6);
+            this.Controls.Add(this.label5);
+            this.Controls.Add(this.textBoxNombreDelInstituto);
+            this.Controls.Add(this.label4);
+            this.Controls.Add(this.textBoxNumeroSerie);
+            this.Controls.Add(this.label3);
+            this.Controls.Add(this.textBoxNumeroEstudio);
+            this.Controls.Add(this.textBoxNombrePaciente);
+            this.Controls.Add(this.label2);
+            this.Controls.Add(this.label1);
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.Icon = (Icon)componentResourceManager.GetObject("$this.Icon");
             this.MaximizeBox = false;

@@ -332,46 +332,43 @@ namespace DicView
 		    }
 		    Thread.Sleep(100);
 		    
-		    PrintPreviewDialog p = new PrintPreviewDialog();
-		    PrintDocument pd = new PrintDocument();
+		    PrintPreviewDialog vista_previa = new PrintPreviewDialog();
+		    PrintDocument documento = new PrintDocument();
 
-		    pd.PrintPage += new PrintPageEventHandler(PrintPage);
+		    documento.PrintPage += new PrintPageEventHandler(PrintPage);
 
-		    p.Document = pd;
+		    vista_previa.Document = documento;
 
 		    // Where the preview has a ToolStrip, its own print button is replaced at index 0 by
-		    // one with the same icon, so that clicking it opens buttonImprimirPrevia's printer
+		    // one with the same icon, so that clicking it opens ImprimirDesdeVistaPrevia's printer
 		    // dialog instead of printing at once. Mono's preview has a ToolBar instead, whose
 		    // first (print) button is given the same dialog.
 		    ToolStrip barra = null;
-		    foreach (Control control in p.Controls)
+		    foreach (Control control in vista_previa.Controls)
 		    {
 		        if (control is ToolStrip) barra = (ToolStrip)control;
 		        else if (control is ToolBar)
 		        {
 		            ((ToolBar)control).ButtonClick += (s, ev) =>
 		            {
-		                if (ev.Button == ((ToolBar)s).Buttons[0]) buttonImprimirPrevia(s, ev);
+		                if (ev.Button == ((ToolBar)s).Buttons[0]) ImprimirDesdeVistaPrevia(s, ev);
 		            };
 		        }
 		    }
 		    if (barra != null)
 		    {
-		        ToolStripButton ts = new ToolStripButton();
-		        ts.ImageIndex = ((ToolStripButton)barra.Items[0]).ImageIndex;
+		        ToolStripButton boton_imprimir = new ToolStripButton();
+		        boton_imprimir.ImageIndex = ((ToolStripButton)barra.Items[0]).ImageIndex;
 		        barra.Items.Remove((ToolStripButton)barra.Items[0]);
-		        ts.Visible = true;
-		        barra.Items.Insert(0, ts);
-		        ((ToolStripButton)barra.Items[0]).Click += new System.EventHandler(buttonImprimirPrevia);
+		        boton_imprimir.Visible = true;
+		        barra.Items.Insert(0, boton_imprimir);
+		        ((ToolStripButton)barra.Items[0]).Click += new System.EventHandler(ImprimirDesdeVistaPrevia);
 		    }
 
 		    Screen pantalla = Screen.PrimaryScreen;
-		    double ancho = pantalla.Bounds.Width;
-		    double alto = pantalla.Bounds.Height;
-		    
-		    p.SetBounds(0, 0, (Int32)ancho, (Int32)alto);
+		    vista_previa.SetBounds(0, 0, pantalla.Bounds.Width, pantalla.Bounds.Height);
 
-		    p.ShowDialog();
+		    vista_previa.ShowDialog();
 		}
 
 		/// <summary>
@@ -455,22 +452,22 @@ namespace DicView
 		        m.Location.X,
 		        m.Location.Y + m.Height + 20,
 		        m.Width,
-		        (float)e.MarginBounds.Height)
+		        e.MarginBounds.Height)
 		        );
 		}
 
-		private void buttonImprimirPrevia(Object o, EventArgs e)
+		private void ImprimirDesdeVistaPrevia(Object o, EventArgs e)
 		{
-		    PrintDialog pd = new PrintDialog();
-		    PrintDocument pdoc = new PrintDocument();
+		    PrintDialog dialogo_impresora = new PrintDialog();
+		    PrintDocument documento = new PrintDocument();
 
-		    pdoc.PrintPage += new PrintPageEventHandler(PrintPage);
+		    documento.PrintPage += new PrintPageEventHandler(PrintPage);
 
-		    pd.Document = pdoc;
+		    dialogo_impresora.Document = documento;
 
-		    if (pd.ShowDialog() != DialogResult.OK) return;
+		    if (dialogo_impresora.ShowDialog() != DialogResult.OK) return;
 
-		    pdoc.Print();
+		    documento.Print();
 		}
 
         /// <summary>
@@ -488,19 +485,19 @@ namespace DicView
                     // call, so the choice persists for later calls.
                     if (num_frame_sustraccion != -1)
                     {
-                        return SetFrameAviSustracion(dir_video_avi);
+                        return SetFrameAviSustraccion(dir_video_avi);
                     }
                     else
                     {
                         num_frame_sustraccion = 0;
-                        return SetFrameAviSustracion(dir_video_avi);
+                        return SetFrameAviSustraccion(dir_video_avi);
                     }
                     
             }
             return -1;
         }
 
-        private unsafe Int32 SetFrameAviSustracion(String path_avi)
+        private unsafe Int32 SetFrameAviSustraccion(String path_avi)
         {
             sbyte* path = HerramientasCSharpACpp.ConvertirStringASbytePtr(path_avi);
 
@@ -540,15 +537,13 @@ namespace DicView
                 var handler_image_object = GCHandle.Alloc(image_object, GCHandleType.Pinned);
                 byte* ptr_image_object = (byte*)handler_image_object.AddrOfPinnedObject();
 
-                System.Array sarray = (System.Array)(image_object);
-
-                int photometricX_SizeX_SizeY = canales_actual * (int)Viewer.CurrentImage.SizeX * (int)Viewer.CurrentImage.SizeY;
+                int tamanio_pixeles = canales_actual * Viewer.CurrentImage.SizeX * Viewer.CurrentImage.SizeY;
                 // ArrayExport returns the BMP header followed by pixel data, so its length minus
                 // channels*SizeX*SizeY is passed on as the header size. For example, a 512x512
                 // grey frame with a 1078-byte export header gives 263222 - 262144 = 1078.
-                int headerbmp_photometricX_SizeX_SizeY = sarray.Length - photometricX_SizeX_SizeY;
+                int tamanio_cabecera = ((Array)image_object).Length - tamanio_pixeles;
 
-                if (procesar_imagen_cpp.SetFrameSustraccionVideoDCM(ptr_image_object, (int)Viewer.CurrentImage.SizeX, (int)Viewer.CurrentImage.SizeY, canales_actual, headerbmp_photometricX_SizeX_SizeY) < 0)
+                if (procesar_imagen_cpp.SetFrameSustraccionVideoDCM(ptr_image_object, Viewer.CurrentImage.SizeX, Viewer.CurrentImage.SizeY, canales_actual, tamanio_cabecera) < 0)
                 {
                     handler_image_object.Free();
                     return -1;
@@ -579,12 +574,12 @@ namespace DicView
 		                    if (modo_realce == TiposDeRealce.LINEAL)
 		                    {
 		                        modo_realce = TiposDeRealce.SIGMA;
-		                        ventana_gamma.SetTipoRealce(1);
+		                        ventana_gamma.SetTipoRealce((int)TiposDeRealce.SIGMA);
 		                    }
 		                    else
 		                    {
 		                        modo_realce = TiposDeRealce.LINEAL;
-		                        ventana_gamma.SetTipoRealce(0);
+		                        ventana_gamma.SetTipoRealce((int)TiposDeRealce.LINEAL);
 		                    }
 		                    pendiente_realce = 1;
 		                    desplazamiento_realce = 0;

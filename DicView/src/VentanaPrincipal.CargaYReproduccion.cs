@@ -132,13 +132,13 @@ namespace DicView
                         case EstadoReproduccionVideo.PLAY_AVI:
                         case EstadoReproduccionVideo.PLAY_STEP_F_DCM:
                         case EstadoReproduccionVideo.PLAY_STEP_F_AVI:
-                            frame = (frame + 1 < num_frame_video) ? frame + 1 : 0;
+                            frame = (frame + 1 < num_frames_video) ? frame + 1 : 0;
                             break;
                         case EstadoReproduccionVideo.REWIND_DCM:
                         case EstadoReproduccionVideo.REWIND_AVI:
                         case EstadoReproduccionVideo.PLAY_STEP_R_DCM:
                         case EstadoReproduccionVideo.PLAY_STEP_R_AVI:
-                            frame = (frame > 0) ? frame - 1 : Math.Max(num_frame_video - 1, 0);
+                            frame = (frame > 0) ? frame - 1 : Math.Max(num_frames_video - 1, 0);
                             break;
                     }
                     if (estado != EstadoReproduccionVideo.STOP && estado != EstadoReproduccionVideo.EXIT)
@@ -157,7 +157,7 @@ namespace DicView
                     break;
                 }
                 // Un elemento sin frames (un AVI que no se puede leer) no se reproduce, como en STOP.
-                if (estado == EstadoReproduccionVideo.STOP || num_frame_video == 0)
+                if (estado == EstadoReproduccionVideo.STOP || num_frames_video == 0)
                 {
                     Thread.Sleep(20);
                     continue;
@@ -262,7 +262,7 @@ namespace DicView
 
         private void MostrarFrameDeBarraVideo()
         {
-            int frame = Math.Max(Math.Min(trackBarVideo.Value, num_frame_video - 1), 0);
+            int frame = Math.Max(Math.Min(trackBarVideo.Value, num_frames_video - 1), 0);
             num_frame_actual = frame;
             num_frame_stop = frame;
             ModificarValorFrameOverlay();

@@ -415,8 +415,8 @@ namespace DicView
             // Level and width are derived from the 8-bit LUT parameters: with slope 2 and offset
             // 1, L = (127 + 1) / 2 = 64 and W = 256 / 2 = 128; slope 1 and offset 0 give L 127, W
             // 256.
-            int L = (int)((((double)127) + desplazamiento_realce) / pendiente_realce);
-            int W = (int)(((double)256) / pendiente_realce);
+            int L = (int)((127 + desplazamiento_realce) / pendiente_realce);
+            int W = (int)(256 / pendiente_realce);
             sbyte* L_str_cpp = HerramientasCSharpACpp.ConvertirStringASbytePtr("L: " + L.ToString());
             sbyte* W_str_cpp = HerramientasCSharpACpp.ConvertirStringASbytePtr("W: " + W.ToString());
             procesar_imagen_cpp.SetDatoVentanaRealceOverlay(L_str_cpp, W_str_cpp);
@@ -427,8 +427,8 @@ namespace DicView
         {
             // The frame index is zero-based internally and shown one-based, so frame 0 of 12 reads
             // "Im: 0001/0012".
-            sbyte* verificar_frame_cpp = HerramientasCSharpACpp.ConvertirStringASbytePtr("Im: " + (num_frame_actual + 1).ToString("0000") + "/" + frames_total);
-            procesar_imagen_cpp.SetDatoFrameOverlay(verificar_frame_cpp);
+            sbyte* texto_frame_cpp = HerramientasCSharpACpp.ConvertirStringASbytePtr("Im: " + (num_frame_actual + 1).ToString("0000") + "/" + frames_total);
+            procesar_imagen_cpp.SetDatoFrameOverlay(texto_frame_cpp);
         }
 
         // Metodo agregado para modificar el valor del factor zoom en el overlay
@@ -527,7 +527,7 @@ namespace DicView
                     flag_overlay_mediciones = 0;
                     procesar_imagen_cpp.SetFlagOverlayMediciones(flag_overlay_mediciones);
                     factor_calibracion = -1;
-                    boton_deshacer_medicion = false;
+                    flag_deshacer_medicion = false;
                     flag_sustraccion = false;
                     checkBoxSUB.Checked = false;
                     procesar_imagen_cpp.SetFlagSustraccion(0);
@@ -677,23 +677,23 @@ namespace DicView
         {
             // Every candidate is opened once just to count frames: more than one frame puts it in
             // the video list, otherwise in the image list; unreadable files are skipped silently.
-            string[] aux = ArchivosOrdenados(dir, "*.dcm");
+            string[] archivos_dcm = ArchivosOrdenados(dir, "*.dcm");
             List<string> dir_video_aux = new List<string>();
             List<string> dir_imagen_aux = new List<string>();
-            for (int i = 0; i < aux.Length; i++)
+            for (int i = 0; i < archivos_dcm.Length; i++)
             {
                 try
                 {
                     Viewer.Images.Clear();
-                    Viewer.Images.ReadFile(aux[i]);
+                    Viewer.Images.ReadFile(archivos_dcm[i]);
 
                     if (Viewer.CurrentImage.FrameCount > 1)
                     {
-                        dir_video_aux.Add(aux[i]);
+                        dir_video_aux.Add(archivos_dcm[i]);
                     }
                     else
                     {
-                        dir_imagen_aux.Add(aux[i]);
+                        dir_imagen_aux.Add(archivos_dcm[i]);
                     }
 
                 }
@@ -710,10 +710,10 @@ namespace DicView
                 // In a DICOMDIR folder files with any extension are blanked out and only
                 // extensionless files are tried, skipping the DICOMDIR file itself.
                 string[] archivos = ArchivosOrdenados(dir, "*");
-                ManejoStrings m = new ManejoStrings();
+                ManejoStrings manejo_strings = new ManejoStrings();
                 for (int i = 0; i < archivos.Length; i++)
                 {
-                    if(!m.ObtenerExtension(archivos[i]).Equals(""))
+                    if(!manejo_strings.ObtenerExtension(archivos[i]).Equals(""))
                     {
                         archivos[i] = "";
                     }
@@ -722,7 +722,7 @@ namespace DicView
                 {
                     try
                     {
-                        archivos[x] = m.ObtenerNombreArchivoDeUnFullPath(archivos[x]);
+                        archivos[x] = manejo_strings.ObtenerNombreArchivoDeUnFullPath(archivos[x]);
                         if (!archivos[x].Equals("DICOMDIR"))
                         {
                             Viewer.Images.Clear();
@@ -782,7 +782,7 @@ namespace DicView
 
 
         // Muestra u oculta el overlay de información.
-        private void buttonInfoTexto_Click_1(object sender, EventArgs e)
+        private void buttonInfoTexto_Click(object sender, EventArgs e)
         {
             flag_overlay = !flag_overlay;
             if (flag_overlay)
@@ -820,20 +820,20 @@ namespace DicView
                 using (FileStream raw_pf05 = new FileStream(dir_rawpf05, FileMode.Open, FileAccess.Read))
                 {
                     byte[] buffer = new byte[raw_pf05.Length];
-                    int restafinal = (int)raw_pf05.Length;
+                    int bytes_restantes = (int)raw_pf05.Length;
                     int desplazamiento = 0;
                     int r;
                     // Read may return fewer bytes than asked, so it loops until the whole file is
                     // in the buffer or the stream ends early.
-                    while (restafinal > 0)
+                    while (bytes_restantes > 0)
                     {
-                        r = raw_pf05.Read(buffer, desplazamiento, restafinal);
+                        r = raw_pf05.Read(buffer, desplazamiento, bytes_restantes);
                         if (r == 0)
                         {
                             break;
                         }
                         desplazamiento += r;
-                        restafinal -= r;
+                        bytes_restantes -= r;
                     }
                     ProcesamientoImagenes proc = new ProcesamientoImagenes();
                     // The source is always decoded as 640x574 regardless of the requested size,
@@ -857,7 +857,7 @@ namespace DicView
                 width_actual = 640;
                 height_actual = 574;
                 num_frame_actual = 0;
-                num_frame_video = 1;
+                num_frames_video = 1;
                 canales_actual = 1;
                 BorrarDatosEstudio();
                 ObtenerInfoEstudioDicomBMPoAVI(width_actual, height_actual, 1);

@@ -424,7 +424,7 @@ namespace DicView
             this.buttonGuardar.TabIndex = 10;
             this.toolTipDicView.SetToolTip(this.buttonGuardar, "Guardar la imagen actual del visor.");
             this.buttonGuardar.UseVisualStyleBackColor = true;
-            this.buttonGuardar.Click += new System.EventHandler(this.buttonGuardar_Click_1);
+            this.buttonGuardar.Click += new System.EventHandler(this.buttonGuardar_Click);
             // 
             // buttonInfoDicom
             // 
@@ -435,7 +435,7 @@ namespace DicView
             this.buttonInfoDicom.TabIndex = 2;
             this.toolTipDicView.SetToolTip(this.buttonInfoDicom, "Obtener la información de la imagen DICOM.");
             this.buttonInfoDicom.UseVisualStyleBackColor = true;
-            this.buttonInfoDicom.Click += new System.EventHandler(this.buttonInfoDicom_Click_1);
+            this.buttonInfoDicom.Click += new System.EventHandler(this.buttonInfoDicom_Click);
             // 
             // buttonInfoTexto
             // 
@@ -446,7 +446,7 @@ namespace DicView
             this.buttonInfoTexto.TabIndex = 3;
             this.toolTipDicView.SetToolTip(this.buttonInfoTexto, "Mostrar/quitar los textos con la información básica del estudio.");
             this.buttonInfoTexto.UseVisualStyleBackColor = true;
-            this.buttonInfoTexto.Click += new System.EventHandler(this.buttonInfoTexto_Click_1);
+            this.buttonInfoTexto.Click += new System.EventHandler(this.buttonInfoTexto_Click);
             // 
             // comboBoxModoTrabajo
             // 

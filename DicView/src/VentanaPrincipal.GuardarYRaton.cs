@@ -14,7 +14,7 @@ namespace DicView
 { 
     public partial class VentanaPrincipal : System.Windows.Forms.Form
     {
-        private void buttonGuardar_Click_1(object sender, EventArgs e)
+        private void buttonGuardar_Click(object sender, EventArgs e)
         {
             // Nothing is selected while the index is negative, so there is no image to save.
             if (num_elemento_seleccionado < 0) return;
@@ -166,14 +166,14 @@ namespace DicView
         private string GetDicomCalculoTiempoCompleto()
         {
             // The milliseconds are padded to four digits, so 37 becomes "0037".
-            string sop_instance_millisegundos = (DateTime.Now.Millisecond).ToString("0000");
-            string sop_instance_segundos = (DateTime.Now.Second).ToString("00");
-            string sop_instance_minutos = (DateTime.Now.Minute).ToString("00");
-            int ms = DateTime.Now.Hour;
-            if (ms < 1) ms = 100;
-            string sop_instance_horas = ms.ToString();
+            string sop_instance_milisegundos = DateTime.Now.Millisecond.ToString("0000");
+            string sop_instance_segundos = DateTime.Now.Second.ToString("00");
+            string sop_instance_minutos = DateTime.Now.Minute.ToString("00");
+            int horas = DateTime.Now.Hour;
+            if (horas < 1) horas = 100;
+            string sop_instance_horas = horas.ToString();
 
-            return sop_instance_horas + sop_instance_minutos + sop_instance_segundos + sop_instance_millisegundos;
+            return sop_instance_horas + sop_instance_minutos + sop_instance_segundos + sop_instance_milisegundos;
         }
 
         /// <summary>
@@ -182,27 +182,27 @@ namespace DicView
         /// </summary>
         private string ConvertirFechaFormatoDicom(string cadena)
         {
-            string rxp1, rxp2, rxp3;
+            string dia, mes, anio;
             try
             {
                 // With fewer than two '/' characters, IndexOf returns -1 and Substring throws. A
                 // null string also throws. Both cases yield "000000".
-                int posicionReal = cadena.IndexOf("/");
-                rxp1 = cadena.Substring(0, posicionReal);
-                String aux = cadena.Substring(posicionReal + 1, cadena.Length - (posicionReal + 1));
-                rxp2 = aux.Substring(0, aux.IndexOf("/"));
-                posicionReal = aux.IndexOf("/");
-                rxp3 = aux.Substring(posicionReal + 1, aux.Length - (posicionReal + 1));
-                if (rxp2.Length < 2) { rxp2 = "0" + rxp2; }
-                if (rxp1.Length < 2) { rxp1 = "0" + rxp1; }
-                if (rxp3.Length < 2) { rxp3 = "0" + rxp3; }
-                rxp3 = rxp3 + rxp2 + rxp1;
+                int pos_barra = cadena.IndexOf("/");
+                dia = cadena.Substring(0, pos_barra);
+                String resto = cadena.Substring(pos_barra + 1);
+                mes = resto.Substring(0, resto.IndexOf("/"));
+                pos_barra = resto.IndexOf("/");
+                anio = resto.Substring(pos_barra + 1);
+                if (mes.Length < 2) { mes = "0" + mes; }
+                if (dia.Length < 2) { dia = "0" + dia; }
+                if (anio.Length < 2) { anio = "0" + anio; }
+                anio = anio + mes + dia;
             }
             catch (Exception)
             {
-                rxp3 = "000000";
+                anio = "000000";
             }
-            return rxp3;
+            return anio;
         }
 
         /// <summary>
@@ -242,11 +242,11 @@ namespace DicView
             if (estado_panel_principal == EstadoPanelPrincipal.CAMBIAR_FRAME)
             {
                 mouse_y1 = e.Y;
-                int num_frames = num_frame_video;
+                int num_frames = num_frames_video;
                 // A drag over the full panel height moves 500 frames, and dragging up advances.
                 // For example, with a 500 px panel, 100 px up from frame 10 gives frame 110. The
                 // result is clamped to the range 0 to num_frames-1.
-                num_frame_actual = (int)(((mouse_y0 - mouse_y1) * (500)) / panelPrincipal.Height) + num_frame_ant;
+                num_frame_actual = (mouse_y0 - mouse_y1) * 500 / panelPrincipal.Height + num_frame_ant;
                 if (num_frame_actual >= num_frames) num_frame_actual = num_frames - 1;
                 else if (num_frame_actual < 0) num_frame_actual = 0;
                 // Measurement, calibration and click handlers draw num_frame_stop, so it follows
@@ -260,11 +260,11 @@ namespace DicView
             {
                 mouse_y1 = e.Y;
                 bool flag_cambiar_pag = false;
-                int num_el_sele_aux = num_elemento_seleccionado;
+                int num_elemento_seleccionado_previo = num_elemento_seleccionado;
                 int num_imagenes_aux = dir_a_mostrar.Length;
                 // A drag over the full panel height moves 25 images, and dragging down advances.
                 // The total index is clamped to the list and then split into page and slot.
-                int num_elemento_seleccionado_total = (int)(((mouse_y1 - mouse_y0) * 25) / panelPrincipal.Height) + num_elemento_seleccionado_ant;
+                int num_elemento_seleccionado_total = (mouse_y1 - mouse_y0) * 25 / panelPrincipal.Height + num_elemento_seleccionado_ant;
                 if (num_elemento_seleccionado_total >= num_imagenes_aux) num_elemento_seleccionado_total = num_imagenes_aux - 1;
                 else if (num_elemento_seleccionado_total < 0) num_elemento_seleccionado_total = 0;
                 // For example, with 8 previews per page, image 19 is on page 2, slot 3.
@@ -281,7 +281,7 @@ namespace DicView
                 if (flag_cambiar_pag == true) CargarElemento(num_elemento_seleccionado_relativo);
                 else
                 {
-                    if (num_el_sele_aux == num_elemento_seleccionado_relativo) return;
+                    if (num_elemento_seleccionado_previo == num_elemento_seleccionado_relativo) return;
                     CargarElemento(num_elemento_seleccionado_relativo);
                 }
             }
@@ -323,15 +323,15 @@ namespace DicView
             {
                 mouse_x1 = e.X;
                 mouse_y1 = e.Y;
-                int factor_filtro_aux = factor_filtro;
+                int factor_filtro_anterior = factor_filtro;
                 // A drag over the full image height moves 20 steps, clamped to 0 to 9. A nonzero
                 // step f is sent as 11-f, so 1 becomes 10 and 9 becomes 2. A step of 0 sends 0.
-                factor_filtro = (int)(((mouse_y0 - mouse_y1) * 20) / height_actual) + factor_filtro_inicial;
+                factor_filtro = (mouse_y0 - mouse_y1) * 20 / height_actual + factor_filtro_inicial;
                 if (factor_filtro > 9) factor_filtro = 9;
                 else if (factor_filtro < 0) factor_filtro = 0;
                 // The native factor and the overlay are only touched when the step actually
                 // changes. The frame is redrawn on every move.
-                if (factor_filtro_aux != factor_filtro)
+                if (factor_filtro_anterior != factor_filtro)
                 {
                     if (factor_filtro != 0)
                     {
@@ -507,7 +507,7 @@ namespace DicView
                             // The current measurements are copied to the auxiliary buffer before
                             // the first point, so the undo button can restore them.
                             pr_0.CopiarBuffer(BufferOverlayMedicionesAuxiliar, BufferOverlayMediciones);
-                            boton_deshacer_medicion = true;
+                            flag_deshacer_medicion = true;
                             pt_x0 = e.X;
                             pt_y0 = e.Y;
                             pr_0.AgregarPuntoOverlay(BufferOverlayMediciones, width_actual, height_actual, (int)((e.X - pos_imagen_x0) / factor_zoom), (int)((e.Y - pos_imagen_y0) / factor_zoom), System.Drawing.Color.Blue);
@@ -593,9 +593,9 @@ namespace DicView
                 int tamanio_total = Viewer.CurrentImage.SizeX * Viewer.CurrentImage.SizeY * canales_actual;
                 // Bytes before the pixel data are treated as a header whose length is the array
                 // length minus SizeX×SizeY×channels.
-                int num_bytes_blanco_inicio = valor.Length - tamanio_total;
+                int num_bytes_cabecera = valor.Length - tamanio_total;
 
-                imagen_retorno = new Bitmap((int)Viewer.CurrentImage.SizeX, (int)Viewer.CurrentImage.SizeY, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+                imagen_retorno = new Bitmap(Viewer.CurrentImage.SizeX, Viewer.CurrentImage.SizeY, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
                 System.Drawing.Imaging.BitmapData imageData = imagen_retorno.LockBits(new System.Drawing.Rectangle(0, 0, imagen_retorno.Width, imagen_retorno.Height), ImageLockMode.ReadWrite, imagen_retorno.PixelFormat);
                 byte* ptr_inicial_dest = (byte*)imageData.Scan0.ToPointer();
                 int desplazamiento_canales = 0;
@@ -603,7 +603,7 @@ namespace DicView
                 // and 18 for 16-bit data. Any other depth leaves it at 0.
                 if (bits_por_canal_dicom_actual == 8) desplazamiento_canales = (canales_actual - 1) * 8;
                 else if (bits_por_canal_dicom_actual == 16) desplazamiento_canales = (canales_actual -1) * 8 + 2;
-                procesar_imagen_cpp.GetDCMToBitmap(ptr_src, (int)Viewer.CurrentImage.SizeX, (int)Viewer.CurrentImage.SizeY, desplazamiento_canales, num_bytes_blanco_inicio, ptr_inicial_dest);
+                procesar_imagen_cpp.GetDCMToBitmap(ptr_src, Viewer.CurrentImage.SizeX, Viewer.CurrentImage.SizeY, desplazamiento_canales, num_bytes_cabecera, ptr_inicial_dest);
                 imagen_retorno.UnlockBits(imageData);
                 mem_managed.Free();
 

@@ -194,7 +194,7 @@ namespace DicView
             ProcesamientoImagenes procesamiento_imagenes = new ProcesamientoImagenes();
             ventana_mediciones.SetFactorCalibracionAnterior(factor_calibracion);
 
-            ventana_mediciones.SetHabilitarDeshacer(boton_deshacer_medicion);
+            ventana_mediciones.SetHabilitarDeshacer(flag_deshacer_medicion);
 
             ventana_mediciones.ShowDialog();
 
@@ -229,7 +229,7 @@ namespace DicView
                     MostrarImagenConRelacionOriginal(false, num_frame_stop);
                     // Undo is allowed once; the dialog gets it disabled until this flag is set
                     // again.
-                    boton_deshacer_medicion = false;
+                    flag_deshacer_medicion = false;
                     break;
                 default:
                     break;
@@ -335,7 +335,7 @@ namespace DicView
         }
 
         /// <summary>
-        /// Este evento se disparar cuando se hace clic en el botón Realce de Controste, que se encuentra en el grupo "Consola".
+        /// Este evento se disparar cuando se hace clic en el botón Realce de Contraste, que se encuentra en el grupo "Consola".
         /// </summary>
         /// <param name="sender">Objeto que invoca el método.</param>
         /// <param name="e">Parámetros para argumentos de eventos.</param>
@@ -417,8 +417,8 @@ namespace DicView
         /// <param name="e">Parámetros para argumentos de eventos.</param>
         private void buttonAcercaDe_Click(object sender, EventArgs e)
         {
-            AcercaDe da = new AcercaDe("10.51");
-            da.ShowDialog();
+            AcercaDe acerca_de = new AcercaDe("10.51");
+            acerca_de.ShowDialog();
         }
     }
 }

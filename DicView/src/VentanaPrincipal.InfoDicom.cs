@@ -14,7 +14,7 @@ namespace DicView
         /// <summary>
         /// Acts only in viewer and cine modes. In any other mode the click does nothing.
         /// </summary>
-        private void buttonInfoDicom_Click_1(object sender, EventArgs e)
+        private void buttonInfoDicom_Click(object sender, EventArgs e)
         {
             // Solo es aplicable a modo visor y cine, por tanto.
             if (this.modo_trabajo == ModosDelVisor.IMAGEN_DCM || this.modo_trabajo == ModosDelVisor.VIDEO_DCM)
@@ -26,28 +26,27 @@ namespace DicView
                 try
                 {                    
                     // Se abre la imagen que se quiere visualizar su información.
-                    int validar = this.num_elemento_seleccionado + (this.num_picturebox_previas * this.num_pagina);
+                    int pos_elemento_seleccionado = this.num_elemento_seleccionado + (this.num_picturebox_previas * this.num_pagina);
                     // The index is absolute across pages. For example, item 2 on page 3 with 9
                     // boxes per page gives 2 + 9 * 3 = 29. An index past the end of the list does
                     // nothing and shows no message.
-                    if (this.dir_a_mostrar.Length > validar)
+                    if (this.dir_a_mostrar.Length > pos_elemento_seleccionado)
                     {
                         // The list is cleared first so that CurrentImage is the file just read and
                         // not a leftover image.
                         this.Viewer.Images.Clear();
-                        this.Viewer.Images.ReadFile(this.dir_a_mostrar[validar]);
+                        this.Viewer.Images.ReadFile(this.dir_a_mostrar[pos_elemento_seleccionado]);
 
                         // Se coloca el nombre del paciente.
-                        string name = Viewer.CurrentImage.Name;
                         // The attributes read below have no per-field fallback. If one is absent,
                         // the outer catch shows the error and the dialog never opens.
-                        info_dicom.SetNombrePaciente(name);
+                        info_dicom.SetNombrePaciente(Viewer.CurrentImage.Name);
 
                         // Se coloca el número del paciente.
                         info_dicom.SetIDPaciente(Viewer.CurrentImage.PatientID.ToString());
 
                         // Número de acceso.
-                        info_dicom.SetAccesNumber(Viewer.CurrentImage.Attributes[0X0008, 0x0050].Value.ToString());
+                        info_dicom.SetNumeroAcceso(Viewer.CurrentImage.Attributes[0X0008, 0x0050].Value.ToString());
 
                         // Número de serie.
                         info_dicom.SetNumeroSerie(Viewer.CurrentImage.Attributes[0X0020, 0x0011].Value.ToString());
@@ -95,25 +94,25 @@ namespace DicView
                         // Se le da la función de que cuando aceptemos, podemos ver más información de forma opcional y del
                         //paciente.
                         info_dicom.ShowDialog();
-                        StringBuilder cadp;
-                        InformacionCompletaDicom infocom;
+                        StringBuilder texto_atributos;
+                        InformacionCompletaDicom info_completa;
                          // This is read only after the modal dialog closes, so the full listing
                          // opens only if the user asked for it there.
                          if (info_dicom.GetInfoAvanzada())
                         {
                             // Se recupera la cadena de texto.
-                            cadp = new StringBuilder(256);
+                            texto_atributos = new StringBuilder(256);
 
                             // Obtenemos todos los atributos de la imagen.
                     
-                            AppendAttributes(cadp, string.Empty, Viewer.CurrentImage.Attributes);
+                            AppendAttributes(texto_atributos, string.Empty, Viewer.CurrentImage.Attributes);
 
                             // Se crea la información avanzada completa.
-                            infocom = new InformacionCompletaDicom(cadp.ToString());
+                            info_completa = new InformacionCompletaDicom(texto_atributos.ToString());
 
                             // Se muestra la información.
-                            infocom.ShowDialog();
-                            infocom.Dispose();
+                            info_completa.ShowDialog();
+                            info_completa.Dispose();
                         }
                     }
                 }

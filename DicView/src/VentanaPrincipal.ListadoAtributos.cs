@@ -14,29 +14,29 @@ namespace DicView
 	{ 
 
         /// <summary>
-        /// Appends one text line per attribute of ob to list, recursing into sequence items with
+        /// Appends one text line per attribute of atributos to list, recursing into sequence items with
         /// prefix extended by "&gt;" so each nesting level is indented one more step.
         /// </summary>
-        private void AppendAttributes(StringBuilder list, string prefix, DicomObjects.DicomAttributes ob)
+        private void AppendAttributes(StringBuilder list, string prefix, DicomObjects.DicomAttributes atributos)
         {
-            DicomObjects.DicomAttribute e;
-            DicomObjects.DicomDataSets o;
-            object var;
+            DicomObjects.DicomAttribute atributo;
+            DicomObjects.DicomDataSets secuencia;
+            object valor;
             int i;
             int j;
             // Indexing is 1-based, so the loop runs 1..Count inclusive; an empty collection
             // appends nothing.
-            var loopTo = (short)ob.Count;
-            for (i = 1; i <= loopTo; i++)
+            var num_atributos = (short)atributos.Count;
+            for (i = 1; i <= num_atributos; i++)
             {
-                e = ob.get_ItemByIndex((short)i);
-                list.Append(prefix).Append("(").Append(e.Group.ToString("X4")).Append(",").Append(e.Element.ToString("X4")).Append(") : ");
-                list.Append(e.Description.PadRight(30)).Append(": ");
+                atributo = atributos.get_ItemByIndex((short)i);
+                list.Append(prefix).Append("(").Append(atributo.Group.ToString("X4")).Append(",").Append(atributo.Element.ToString("X4")).Append(") : ");
+                list.Append(atributo.Description.PadRight(30)).Append(": ");
                 // Any attribute in group 7FE0 is only named, so pixel data is never dumped as
                 // text.
-                switch (e.Group)
+                switch (atributo.Group)
                 {
-                    case (short)0x7FE0:
+                    case 0x7FE0:
                         {
                             list.Append("Pixel data").Append(Constants.vbCrLf);
                             break;
@@ -46,18 +46,18 @@ namespace DicView
                         {
                             // A value of object type is treated as a nested sequence of datasets;
                             // other values fall through to scalar or array formatting.
-                            if (Information.VarType(e.Value) == VariantType.Object)
+                            if (Information.VarType(atributo.Value) == VariantType.Object)
                             {
-                                o = (DicomObjects.DicomDataSets)e.Value;
-                                list.Append("Sequence of ").Append(o.Count).Append(" items:").Append(Constants.vbCrLf);
-                                var loopTo1 = (short)o.Count;
-                                for (j = 1; j <= loopTo1; j++)
+                                secuencia = (DicomObjects.DicomDataSets)atributo.Value;
+                                list.Append("Sequence of ").Append(secuencia.Count).Append(" items:").Append(Constants.vbCrLf);
+                                var num_items = (short)secuencia.Count;
+                                for (j = 1; j <= num_items; j++)
                                 {
                                     // Each item starts with a separator line, and one closing
                                     // separator follows the last item, so an empty sequence still
                                     // shows a single separator.
                                     list.Append(prefix).Append(">---------------").Append(Constants.vbCrLf);
-                                    AppendAttributes(list, prefix + ">", o[j].Attributes);
+                                    AppendAttributes(list, prefix + ">", secuencia[j].Attributes);
                                 }
 
                                 list.Append(prefix).Append(">---------------");
@@ -66,28 +66,28 @@ namespace DicView
                             }
                             else
                             {
-                                var = e.Value;
+                                valor = atributo.Value;
                                 // VarType flags arrays by adding the Array bit to the element
                                 // type, so any value at or above Array is an array.
-                                if (Information.VarType(var) >= VariantType.Array)
+                                if (Information.VarType(valor) >= VariantType.Array)
                                 {
-                                    var a = (Array)var;
+                                    var valores = (Array)valor;
                                     list.Append("Multiple values :");
                                     list.Append(Constants.vbCrLf);
                                     list.Append("              ");
                                     // UBound is the last index, not the length: with LBound 0,
                                     // up to 33 values are listed, and more are given as a count.
-                                    if (Information.UBound(a) > 32)
+                                    if (Information.UBound(valores) > 32)
                                     {
-                                        list.Append("Array of ").Append(a.Length).Append(" elements");
+                                        list.Append("Array of ").Append(valores.Length).Append(" elements");
                                     }
                                     else
                                     {
-                                        var loopTo2 = Information.UBound(a);
-                                        for (j = Information.LBound(a); j <= loopTo2; j++)
+                                        var ultimo_indice = Information.UBound(valores);
+                                        for (j = Information.LBound(valores); j <= ultimo_indice; j++)
                                         {
-                                            list.Append(a.GetValue(j));
-                                            if (j != Information.UBound(a))
+                                            list.Append(valores.GetValue(j));
+                                            if (j != Information.UBound(valores))
                                             {
                                                 list.Append(" : ");
                                             }
@@ -96,21 +96,21 @@ namespace DicView
 
                                     list.Append(Constants.vbCrLf);
                                 }
-                                else if (e.VR == "DA" & Information.VarType(var) != VariantType.Null)
+                                else if (atributo.VR == "DA" && Information.VarType(valor) != VariantType.Null)
                                 {
-                                    var dte = (DateTime)var;
-                                    list.Append(dte.ToShortDateString());
+                                    var fecha = (DateTime)valor;
+                                    list.Append(fecha.ToShortDateString());
                                     list.Append(Constants.vbCrLf);
                                 }
-                                else if (e.VR == "TM" & Information.VarType(var) != VariantType.Null)
+                                else if (atributo.VR == "TM" && Information.VarType(valor) != VariantType.Null)
                                 {
-                                    var tme = (DateTime)var;
-                                    list.Append(tme.ToShortTimeString());
+                                    var hora = (DateTime)valor;
+                                    list.Append(hora.ToShortTimeString());
                                     list.Append(Constants.vbCrLf);
                                 }
                                 else
                                 {
-                                    list.Append(var).Append(Constants.vbCrLf);
+                                    list.Append(valor).Append(Constants.vbCrLf);
                                 }
 
                                 break;

@@ -217,37 +217,36 @@ namespace DicView
             }
             // This defaults to 1, so a file without a readable (0028,0002) attribute is treated as
             // one byte per pixel.
-            int bitsAlloc = 1;
+            int canales = 1;
             try
             {
-                bitsAlloc = (int)Viewer.CurrentImage.Attributes[0x0028, 0x0002].Value;
+                canales = (int)Viewer.CurrentImage.Attributes[0x0028, 0x0002].Value;
             }
             catch (Exception)
             {
             }
-            object imVar = Viewer.CurrentImage.ArrayExport("bmp", 0); // Exportar o llenar (crear) la imagen
-            var source = (Array)imVar;
+            Array source = (Array)Viewer.CurrentImage.ArrayExport("bmp", 0); // Exportar o llenar (crear) la imagen
 
 
-            // The exported array holds a header followed by SizeX*SizeY*bitsAlloc pixel bytes. The
+            // The exported array holds a header followed by SizeX*SizeY*canales pixel bytes. The
             // offset skips that header, so the pixels are taken from the tail of the array. For
-            // example, a 512x512 8-bit export of 263222 bytes gives BmpLength 262144 and offset
+            // example, a 512x512 8-bit export of 263222 bytes gives bytes_pixeles 262144 and offset
             // 1078.
-            int BmpLength = Viewer.CurrentImage.SizeX * Viewer.CurrentImage.SizeY * bitsAlloc;
-            int offset = source.Length - BmpLength;
+            int bytes_pixeles = Viewer.CurrentImage.SizeX * Viewer.CurrentImage.SizeY * canales;
+            int offset = source.Length - bytes_pixeles;
             byte[] buffer = new byte[source.Length];
             source.CopyTo(buffer, 0);
-            // This buffer is always 24-bit, three bytes per pixel, whatever bitsAlloc is. Dividing
-            // by bitsAlloc brings the length back to a pixel count before it is multiplied by 3.
-            byte[] imagen8o24bits = new byte[(int)(BmpLength / bitsAlloc) * 3];
+            // This buffer is always 24-bit, three bytes per pixel, whatever canales is. Dividing
+            // by canales brings the length back to a pixel count before it is multiplied by 3.
+            byte[] imagen8o24bits = new byte[bytes_pixeles / canales * 3];
 
             // Only the 1 and 3 bytes-per-pixel cases fill the buffer. Any other value leaves it
             // all zeros, so the thumbnail comes out black.
-            if (bitsAlloc == 1)
+            if (canales == 1)
             {
                 PasarDe8BitsA24Bits(imagen8o24bits, buffer, offset);
             }
-            else if (bitsAlloc == 3)
+            else if (canales == 3)
             {
                 for (int i = 0; i < imagen8o24bits.Length; i++)
                     imagen8o24bits[i] = buffer[i + offset];
@@ -257,15 +256,14 @@ namespace DicView
             {
                 // The full-size bitmap is disposed when this block ends. Only the scaled copy
                 // built from it is returned.
-                using (Bitmap bitmap_temp = new Bitmap((int)Viewer.CurrentImage.SizeX, (int)Viewer.CurrentImage.SizeY,
+                using (Bitmap bitmap_temp = new Bitmap(Viewer.CurrentImage.SizeX, Viewer.CurrentImage.SizeY,
                     PixelFormat.Format24bppRgb))
                 {
                     WritePixels(bitmap_temp, imagen8o24bits);
                     // The exported rows are stored bottom-up, as in a BMP, so the image is rotated
                     // and flipped to bring it upright.
                     bitmap_temp.RotateFlip(RotateFlipType.Rotate180FlipX);
-                    Bitmap bitmap_escalado = new Bitmap(bitmap_temp, new Size(width, height));
-                    return bitmap_escalado;
+                    return new Bitmap(bitmap_temp, new Size(width, height));
                 }
             }
             catch (Exception)
@@ -353,7 +351,7 @@ namespace DicView
             SalirModoFiltro();
             procesar_imagen_cpp.BorrarFondoVentana();
             flag_sustraccion = false;
-            procesar_imagen_cpp.SetFlagSustraccion((byte)0);
+            procesar_imagen_cpp.SetFlagSustraccion(0);
 
             // Llevo el estado del video al inicio
             lock (this)
@@ -620,7 +618,7 @@ namespace DicView
                 canales_actual = procesar_imagen_cpp.GetCanalesImagen(dir);
                 // A still image is treated as a one-frame video, with the mask frame set to 0.
                 num_frame_actual = 0;
-                num_frame_video = 1;
+                num_frames_video = 1;
                 num_frame_mascara = 0;
 
                 BorrarDatosEstudio();
@@ -647,7 +645,7 @@ namespace DicView
                 height_actual = procesar_imagen_cpp.GetHeightImagen(dir);
                 canales_actual = procesar_imagen_cpp.GetCanalesImagen(dir);
                 num_frame_actual = 0;
-                num_frame_video = 1;
+                num_frames_video = 1;
                 num_frame_mascara = 0;
 
                 BorrarDatosEstudio();
@@ -680,16 +678,16 @@ namespace DicView
             width_actual = procesar_imagen_cpp.GetWidthAvi(dir);
             height_actual = procesar_imagen_cpp.GetHeightAvi(dir);
             canales_actual = procesar_imagen_cpp.GetCanalesAvi(dir);
-            num_frame_video = procesar_imagen_cpp.GetNumeroFramesAvi(dir);
-            frames_total = num_frame_video.ToString("0000");
+            num_frames_video = procesar_imagen_cpp.GetNumeroFramesAvi(dir);
+            frames_total = num_frames_video.ToString("0000");
             // The trackbar maximum equals the frame count.
-            trackBarVideo.Maximum = num_frame_video;
+            trackBarVideo.Maximum = num_frames_video;
             // The frame time in ms comes from the frame rate. For example, 25 fps gives 40 ms. A
             // frame rate of 0 makes the double division infinite, and the int cast of that is not
             // defined.
             tiempo_por_frame = (int)(1000.0 / procesar_imagen_cpp.GetFramesRateAvi(dir));
 
-            ObtenerInfoEstudioDicomBMPoAVI(width_actual, height_actual, num_frame_video);
+            ObtenerInfoEstudioDicomBMPoAVI(width_actual, height_actual, num_frames_video);
             HabilitarControlesVideo(true);
             MostrarImagenConRelacionOriginal(true, 0);
             // Playback starts only after the size, frame count and first frame are set.
@@ -708,7 +706,7 @@ namespace DicView
             {
                 Viewer.Images.Clear();
                 Viewer.Images.ReadFile(dir_dcm);
-                num_frame_video = Viewer.CurrentImage.FrameCount;
+                num_frames_video = Viewer.CurrentImage.FrameCount;
                 // DICOM (0018,1063) is Frame Time, in ms per frame, a decimal string such as
                 // "33.3"; whole milliseconds are kept.
                 tiempo_por_frame = (int)System.Convert.ToDouble(Viewer.CurrentImage.Attributes[0x0018, 0x1063].Value, System.Globalization.CultureInfo.InvariantCulture);
@@ -734,7 +732,7 @@ namespace DicView
             BorrarDatosEstudio();
             ObtenerInfoEstudioDicom();
             trackBarVideo.Value = 0;
-            SetTrackBarVideoMaximo(num_frame_video);
+            SetTrackBarVideoMaximo(num_frames_video);
             num_frame_actual = 0;
             HabilitarControlesVideo(true);
             MostrarImagenConRelacionOriginal(true, 0);

@@ -22,7 +22,7 @@ namespace DicView
         string dir_imagen_jpeg;
         string dir_imagen_rawpf05;
         string dir_imag_dcm;
-        int num_frame_video;
+        int num_frames_video;
         int tiempo_por_frame;
         int num_frame_actual;
         int num_frame_stop;
@@ -134,8 +134,7 @@ namespace DicView
         
 
         /// <summary>
-        /// The buffer is 1088×980: 640×1.78 = 1139.2 rounds up to 1140? No — 640×1.78 = 1139.2 and
-        /// 576×1.78 = 1025.28, giving 1140×1026 at 24 bpp.
+        /// The buffer is 1140×1026 at 24 bpp: 640×1.78 = 1139.2 and 576×1.78 = 1025.28, rounded up.
         /// </summary>
         Bitmap bitmap = new Bitmap((int)Math.Ceiling(640*Math.Round(1.7777,2)), (int)Math.Ceiling(576 * Math.Round(1.7777, 2)), System.Drawing.Imaging.PixelFormat.Format24bppRgb);
         ProcesamientoImagenes manipular_bitmap = new ProcesamientoImagenes();
@@ -154,7 +153,7 @@ namespace DicView
 
             //Preparar valores necesarios para la operativa de programa en tiempo de ejecución 
 
-            //LUT de visualiazación
+            //LUT de visualización
             LUT_CPP = HerramientasCSharpACpp.CopiarByteArrayBytePtr(LUT);
             procesar_imagen_cpp.SetLUT(LUT_CPP);
             //La copia de los bytes se hace al crearlo como puntero
@@ -189,9 +188,9 @@ namespace DicView
 
         private byte[] BufferOverlayMediciones;
         private byte[] BufferOverlayMedicionesAuxiliar;
-        private bool boton_deshacer_medicion = false;
+        private bool flag_deshacer_medicion = false;
 
-        private bool flag_modo_4_3 = false; //si la foto es 4:3 o 16:9
+        private bool flag_modo_4_3 = false; //si la pantalla usa la disposición 4:3
 
         private void MostrarImagenConRelacionOriginalDesdeReproduccion(bool flag_inicial, int num_frame)
         {
@@ -261,10 +260,6 @@ namespace DicView
         private unsafe void MostrarImagenConRelacionOriginal(bool flag_inicial, int num_frame)
         {
 
-            int ancho_imagen_muestreada;
-            int alto_imagen_muestreada;
-            ancho_imagen_muestreada = width_actual;
-            alto_imagen_muestreada = height_actual;
             int corrimientoImgX, corrimientoImgY;
 
             #region CalcularZoom
@@ -296,8 +291,8 @@ namespace DicView
                     // horizontal one holds the side margins. For example, an 800-wide panel
                     // showing a 512×512 image at zoom 1.0 gives x0 = (800-512)>>1 = 144. The shift
                     // is applied after the cast, so a negative margin also halves.
-                    pos_imagen_x0 = (int)(panelPrincipal.Width - ancho_imagen_muestreada * factor_zoom) >> 1;
-                    pos_imagen_y0 = (int)(panelPrincipal.Height - alto_imagen_muestreada * factor_zoom) >> 1;
+                    pos_imagen_x0 = (int)(panelPrincipal.Width - width_actual * factor_zoom) >> 1;
+                    pos_imagen_y0 = (int)(panelPrincipal.Height - height_actual * factor_zoom) >> 1;
                 }
 
                 //Si cambio el tamaño del panel de la imagen. Mostrar una imagen totalmente nueva sin zoom, relación de aspecto correcta
@@ -332,7 +327,7 @@ namespace DicView
 
             // In both DICOM modes this shows the image and returns, so the file-based switch below
             // is reached only for the other modes.
-            if (modo_trabajo == ModosDelVisor.VIDEO_DCM || (int)modo_trabajo == (int)ModosDelVisor.IMAGEN_DCM)
+            if (modo_trabajo == ModosDelVisor.VIDEO_DCM || modo_trabajo == ModosDelVisor.IMAGEN_DCM)
             {
                 //Verificar si se cambio el frame y hay que cambiar la imagen que muestra y el numero
 
@@ -342,15 +337,15 @@ namespace DicView
                     ((IDicomImage)this.Viewer.CurrentImage).Frame = 1;
 
                 
-                object ObjetoPixeles0 = ((IDicomImage)Viewer.CurrentImage).ArrayExport("bmp", 0);
+                object objeto_pixeles = ((IDicomImage)Viewer.CurrentImage).ArrayExport("bmp", 0);
                 // The exported pixel array is pinned so its address stays valid while the native
                 // library reads it. It must be freed on every path, because a leaked pinned handle
                 // keeps the array fixed in the managed heap.
-                System.Runtime.InteropServices.GCHandle pixels0 = System.Runtime.InteropServices.GCHandle.Alloc(ObjetoPixeles0, System.Runtime.InteropServices.GCHandleType.Pinned);
-                byte* pixeles0_Cast = (byte*)pixels0.AddrOfPinnedObject();
+                GCHandle handle_pixeles = GCHandle.Alloc(objeto_pixeles, GCHandleType.Pinned);
+                byte* pixeles = (byte*)handle_pixeles.AddrOfPinnedObject();
 
                 #region Calcular desplazamiento
-                Array array = (Array)ObjetoPixeles0;
+                Array array = (Array)objeto_pixeles;
                 int bytes_totales_en_img = width_actual * height_actual * canales_actual;
                 // ArrayExport("bmp") can return more bytes than width × height × channels, and
                 // this difference is passed as the offset to the pixel data. For example, 512×512
@@ -372,11 +367,11 @@ namespace DicView
 
                 // The last argument is 1 only while playback is paused and 0 during playback.
                 if (estado_reproduccion_video == EstadoReproduccionVideo.STOP)
-                    procesar_imagen_cpp.MostrarITXImagenDicom(pixeles0_Cast, this.Viewer.CurrentImage.SizeX, this.Viewer.CurrentImage.SizeY, corrimiento, desplazamiento_img, 1);
+                    procesar_imagen_cpp.MostrarITXImagenDicom(pixeles, this.Viewer.CurrentImage.SizeX, this.Viewer.CurrentImage.SizeY, corrimiento, desplazamiento_img, 1);
                 else
-                    procesar_imagen_cpp.MostrarITXImagenDicom(pixeles0_Cast, this.Viewer.CurrentImage.SizeX, this.Viewer.CurrentImage.SizeY, corrimiento, desplazamiento_img, 0);
+                    procesar_imagen_cpp.MostrarITXImagenDicom(pixeles, this.Viewer.CurrentImage.SizeX, this.Viewer.CurrentImage.SizeY, corrimiento, desplazamiento_img, 0);
 
-                pixels0.Free();
+                handle_pixeles.Free();
 
                 return;
             } 
@@ -385,29 +380,29 @@ namespace DicView
             {
                 case (ModosDelVisor.BMP): //En cualquier caso se muestra desde el primer frame
                     {
-                        sbyte* dir_bmp = HerramientasCSharpACpp.ConvertirStringASbytePtr(dir_imagen_bmp);
-                        procesar_imagen_cpp.MostrarImagenITX(dir_bmp);
+                        sbyte* dir_bmp_cpp = HerramientasCSharpACpp.ConvertirStringASbytePtr(dir_imagen_bmp);
+                        procesar_imagen_cpp.MostrarImagenITX(dir_bmp_cpp);
                         return;
                     }
                 case (ModosDelVisor.JPEG):
                     {
-                        sbyte* dir_jpeg = HerramientasCSharpACpp.ConvertirStringASbytePtr(dir_imagen_jpeg);
-                        procesar_imagen_cpp.MostrarImagenITX(dir_jpeg);
+                        sbyte* dir_jpeg_cpp = HerramientasCSharpACpp.ConvertirStringASbytePtr(dir_imagen_jpeg);
+                        procesar_imagen_cpp.MostrarImagenITX(dir_jpeg_cpp);
                         return;
                     }
                 case (ModosDelVisor.RAWPF05):
                     {
-                        sbyte* dir_rawpf05 = HerramientasCSharpACpp.ConvertirStringASbytePtr(dir_imagen_rawpf05);
-                        procesar_imagen_cpp.MostrarImagenRawPF05ITX(dir_rawpf05);
+                        sbyte* dir_rawpf05_cpp = HerramientasCSharpACpp.ConvertirStringASbytePtr(dir_imagen_rawpf05);
+                        procesar_imagen_cpp.MostrarImagenRawPF05ITX(dir_rawpf05_cpp);
                         return;
                     }
                 case (ModosDelVisor.AVI):
                     {
-                        sbyte* dir_avi = HerramientasCSharpACpp.ConvertirStringASbytePtr(dir_video_avi);
+                        sbyte* dir_avi_cpp = HerramientasCSharpACpp.ConvertirStringASbytePtr(dir_video_avi);
                         if (estado_reproduccion_video == EstadoReproduccionVideo.STOP)
-                            procesar_imagen_cpp.MostrarITXFrameAvi(dir_avi, (double)num_frame, 1);
+                            procesar_imagen_cpp.MostrarITXFrameAvi(dir_avi_cpp, num_frame, 1);
                         else
-                            procesar_imagen_cpp.MostrarITXFrameAvi(dir_avi, (double)num_frame, 0); //no flag de inicial
+                            procesar_imagen_cpp.MostrarITXFrameAvi(dir_avi_cpp, num_frame, 0); //no flag de inicial
 
                         return;
                     }
