@@ -196,13 +196,12 @@ namespace DicView
                 if (mes.Length < 2) { mes = "0" + mes; }
                 if (dia.Length < 2) { dia = "0" + dia; }
                 if (anio.Length < 2) { anio = "0" + anio; }
-                anio = anio + mes + dia;
+                return anio + mes + dia;
             }
             catch (Exception)
             {
-                anio = "000000";
+                return "000000";
             }
-            return anio;
         }
 
         /// <summary>

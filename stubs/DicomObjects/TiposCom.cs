@@ -1,5 +1,6 @@
-// Sustituye a los demás tipos de la biblioteca COM DicomObjects que nombran AxDicomObjects y los eventos del
-// visor: la conexión y los contextos de red (solo como tipos) y la interfaz del control de registro.
+// Sustituye a los demás tipos de la biblioteca COM DicomObjects que nombran AxDicomObjects y los
+// eventos del visor: la conexión y los contextos de red (solo como tipos) y la interfaz del
+// control de registro.
 namespace DicomObjects
 {
     public class DicomConnection
