@@ -187,6 +187,16 @@ namespace DicView.Pruebas
             EscribirDicomEstudio("video.dcm", lado, lado, 4, Frames(lado, lado, 10, 60, 110, 160));
             AbrirVisor();
             Assert.That(Campo<ComboBox>("comboBoxModoTrabajo").Text, Is.EqualTo("Videos DICOM"));
+            // La barra de velocidad queda sobre la del video, como en el diseñador: su cursor se ve.
+            TrackBar velocidad = Campo<TrackBar>("trackBarVelocidad");
+            using (Bitmap punto = new Bitmap(1, 1))
+            {
+                using (Graphics g = Graphics.FromImage(punto))
+                {
+                    g.CopyFromScreen(velocidad.PointToScreen(new Point(velocidad.Width / 2, velocidad.Height / 4)), Point.Empty, punto.Size);
+                }
+                Assert.That(punto.GetPixel(0, 0).ToArgb(), Is.Not.EqualTo(Color.Black.ToArgb()));
+            }
             // Se reproduce solo, y después del último frame vuelve al primero.
             Assert.That(EsperarHasta(() => Campo<int>("num_frame_actual") == 3), Is.True);
             Assert.That(EsperarHasta(() => Campo<int>("num_frame_actual") == 0), Is.True);

@@ -235,7 +235,9 @@ namespace DicView
                 labelMensaje2.SetBounds((int)AnchoProgreso, 24,
                                 (int)(labelMensaje.Width * Factor_escala_horizontal_de_los_objetos), labelMensaje.Height);
 
-                labelMensaje2.Text = "";
+                // Un espacio y no "": vacíos, los rótulos con AutoSize quedan sin ancho y Mono no los apila
+                // en el orden del panel.
+                labelMensaje2.Text = " ";
 
                 Font font6 = new Font("Sans Serif", (int)(labelMensaje.Font.Size * Factor_escala_horizontal_de_los_objetos));//tamaño letra
                 labelMensaje.Font = new Font(font6, FontStyle.Italic);//algunas letras en cursiva.
@@ -243,7 +245,7 @@ namespace DicView
                 labelMensaje.SetBounds(5, 24,
                                 (int)(labelMensaje.Width * Factor_escala_horizontal_de_los_objetos), labelMensaje.Height);
 
-                labelMensaje.Text = "";
+                labelMensaje.Text = " ";
 
 
                 trackBarVideo.SetBounds(0, 0, (int)(trackBarVideo.Width * Factor_escala_horizontal_de_los_objetos), trackBarVideo.Height);
@@ -461,7 +463,9 @@ namespace DicView
                 labelMensaje2.SetBounds((int)AnchoProgreso, 24,
                                 (int)(labelMensaje.Width * Factor_escala_horizontal_de_los_objetos), labelMensaje.Height);
 
-                labelMensaje2.Text = "";
+                // Un espacio y no "": vacíos, los rótulos con AutoSize quedan sin ancho y Mono no los apila
+                // en el orden del panel.
+                labelMensaje2.Text = " ";
 
                 Font font6 = new Font("Sans Serif", (int)(12 * Factor_escala_horizontal_de_los_objetos));//tamaño letra
                 labelMensaje.Font = new Font(font6, FontStyle.Italic);//algunas letras en cursiva.
@@ -469,7 +473,7 @@ namespace DicView
                 labelMensaje.SetBounds(5, 24,
                                 (int)(labelMensaje.Width * Factor_escala_horizontal_de_los_objetos), labelMensaje.Height);
 
-                labelMensaje.Text = "";
+                labelMensaje.Text = " ";
 
                 trackBarVideo.SetBounds(0, 0, (int)(990 * Factor_escala_horizontal_de_los_objetos), trackBarVideo.Height);
 
@@ -684,7 +688,9 @@ namespace DicView
                 labelMensaje2.SetBounds((int)AnchoProgreso, 24,
                                 (int)(labelMensaje.Width * Factor_escala_horizontal_de_los_objetos), labelMensaje.Height);
 
-                labelMensaje2.Text = "";
+                // Un espacio y no "": vacíos, los rótulos con AutoSize quedan sin ancho y Mono no los apila
+                // en el orden del panel.
+                labelMensaje2.Text = " ";
 
                 Font font6 = new Font("Sans Serif", (int)(8 * Factor_escala_horizontal_de_los_objetos));//tamaño letra
                 labelMensaje.Font = new Font(font6, FontStyle.Italic);//algunas letras en cursiva.
@@ -692,7 +698,7 @@ namespace DicView
                 labelMensaje.SetBounds(5, 24,
                                 (int)(labelMensaje.Width * Factor_escala_horizontal_de_los_objetos), labelMensaje.Height);
 
-                labelMensaje.Text = "";
+                labelMensaje.Text = " ";
 
                 trackBarVideo.SetBounds(0, 0, (int)(792 * Factor_escala_horizontal_de_los_objetos), trackBarVideo.Height);
 
